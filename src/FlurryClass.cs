@@ -20,11 +20,11 @@ public class FlurryClass
 	}
 
 	/// <summary>
-	/// Empty body: calling it has no effect, so the Awake call in AlarmManagerScript only queues
-	/// nothing and sends nothing.
+	/// Starts the analytics session; AlarmManagerScript calls it in Awake.
 	/// </summary>
 	public static void StartFlurrySession()
 	{
+		AnalyticsService.StartSession();
 	}
 	// send events
 	public static void SendEvent(string eventName)
@@ -33,11 +33,12 @@ public class FlurryClass
 
 
 	/// <summary>
-	/// The overloads below take parameters and a value but have empty bodies, so passing data to
-	/// them records nothing.
+	/// Sends one event with its parameters. The timed-event overloads below have empty bodies, so
+	/// passing data to them records nothing.
 	/// </summary>
 	public static void SendEvent(string eventName, Dictionary<string, string> parameters, int value = 0)
 	{
+		AnalyticsService.LogEvent(eventName, parameters);
 	}
 
 	public static void StartTimedEvent(string eventName)
@@ -424,8 +425,7 @@ public class FlurryClass
 	}
 
 	/// <summary>
-	/// Builds the parameter dictionary but never passes it on, so the record goes no further; type
-	/// is not used.
+	/// Builds the parameter dictionary and sends it as an event named by the record's type.
 	/// </summary>
 	public static void sendGenericEvent(string type, string product_1, string product_2, string product_3, string product_4, string product_5, string currency_delta, string currency_balance)
 	{
@@ -439,6 +439,7 @@ public class FlurryClass
 		articleParams.Add("product_detail_5",product_5);
 		articleParams.Add("currency_delta",currency_delta );
 		articleParams.Add("currency_balance",currency_balance);	
+		SendEvent(type, articleParams);
 	}
 
 	public static void SendFlurryEvents()

@@ -167,7 +167,7 @@ public class PlatformSet : MonoBehaviour
 			}
 		} else if(isRightTrack){
 			ChildPlayer.instance.isRightSwiped = true;
-			ChildPlayer.instance.leftSwipeValue = new Vector3 (10f, 0f, 0f);
+			ChildPlayer.instance.rightSwipeValue = new Vector3 (10f, 0f, 0f);
 			int childCount = sets [currentSetCounter].GetComponent<TestState> ().rightTrack.Length;
 			currentSet = new GameObject[childCount];
 			for (int i=0; i<childCount; i++) {

@@ -3,6 +3,7 @@ using UnityEngine;
 public class qualitysettingsadjuster : MonoBehaviour {
 
 	void Start () {
+		AppQualitySettings();
 	}
 
 	void AppQualitySettings()
