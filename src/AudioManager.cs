@@ -17,9 +17,14 @@ public class AudioManager : MonoBehaviour
 
 	void Start()
 	{
+		// The saved settings apply from the start, before the Settings screen is first opened.
 		if (!Global.playerProfile.isSoundOn)
 		{
 			SwitchOffBgs();
+		}
+		if (!Global.playerProfile.isSfxOn)
+		{
+			SwitchOffSfx();
 		}
 		PlayMenuBgSound();
 	}

@@ -1,0 +1,177 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	[Fact] // Job 2: main-menu buttons open their screens, back returns, Exit: No returns, Yes flushes analytics and quits
+	public void MainMenuButtonsBackAndExit()
+	{
+		Play.Start(reminder: "3");
+		foreach (var (b, id, p) in new[] { ("SettingsButton", StateID.Settings, "Setting"), ("StoreButton", StateID.Upgrade, "Upgrade"),
+			("ShareButton", StateID.IntentShare, "SharePanel"), ("SpaceCraftSelection", StateID.SpaceSelection, "spaceShipMenu") })
+		{
+			Play.Do("click MenuSystem " + b);
+			Assert.Equal(id, Play.State);
+			Assert.True(Play.Active(p));
+			Assert.False(Play.Active("MainMenu"));
+			Play.Do("back");
+			Assert.Equal(StateID.MainMenu, Play.State);
+			Assert.True(Play.Active("MainMenu"));
+			Assert.False(Play.Active(p));
+		}
+		Play.Do("back");
+		Assert.Equal(StateID.Exit, Play.State);
+		Assert.True(Play.Active("Exit"));
+		Play.Do("click MenuSystem ExitNo");
+		Assert.Equal(StateID.MainMenu, Play.State);
+		Assert.False(Play.Active("Exit"));
+		Assert.False(EngineHost.QuitRequested);
+		Play.Do("back");
+		var q = Global.flurryEventList.Select(r => r.Split(',')[0]).ToList();
+		int n = AnalyticsService.Events.Count;
+		Assert.Equal(2, q.Count);
+		Play.Do("click MenuSystem ExitYes");
+		Assert.Equal(q, AnalyticsService.Events.Skip(n).Select(e => e.Name));
+		Assert.Empty(Global.flurryEventList);
+		Assert.True(EngineHost.QuitRequested);
+	}
+
+	[Fact] // Job 7: pause button, focus loss and app pause open Pause; resume after 2 s; Settings/Store return; Home, then a fresh run
+	public void PauseResumeSubScreensAndHome()
+	{
+		Play.Start();
+		Play.Run();
+		var am = AudioManager.instance;
+		Play.Do("click MenuSystem PauseButton");
+		Assert.Equal(StateID.Pause, Play.State);
+		Assert.True(Play.Active("Pause"));
+		Assert.True(GameManager.instance.isGamepaused);
+		Assert.False(am.gameMusic.isPlaying);
+		Assert.False(MainPlayer.instance.playerTrail.activeSelf);
+		Play.Do("click MenuSystem ResumeButton", "frames 56");
+		Assert.Equal(StateID.Pause, Play.State);
+		Assert.True(GameManager.instance.isGamepaused);
+		Play.Do("frames 4");
+		Assert.Equal(StateID.InGame, Play.State);
+		Assert.False(GameManager.instance.isGamepaused);
+		Assert.True(am.gameMusic.isPlaying);
+		Assert.True(MainPlayer.instance.playerTrail.activeSelf);
+		Play.Do("focus off");
+		Assert.Equal(StateID.Pause, Play.State);
+		Play.Do("click MenuSystem SettingsButton");
+		Assert.Equal(StateID.Settings, Play.State);
+		Play.Do("click MenuSystem CloseScreen");
+		Assert.Equal(StateID.Pause, Play.State);
+		Play.Do("click MenuSystem StoreButton");
+		Assert.Equal(StateID.Upgrade, Play.State);
+		Play.Do("back");
+		Assert.Equal(StateID.Pause, Play.State);
+		Play.Do("click MenuSystem ResumeButton", "frames 61", "pause on");
+		Assert.Equal(StateID.Pause, Play.State);
+		Assert.True(GameManager.instance.isGamepaused);
+		Play.Do("click MenuSystem MainMenuButton", "frames 2");
+		Assert.Equal(StateID.MainMenu, Play.State);
+		Assert.True(Play.Active("MainMenu"));
+		Play.Do("click MenuSystem PlayButton");
+		Assert.Equal(StateID.InGame, Play.State);
+		Assert.Equal("0", Play.Get<InGameHud>("MenuSystem").Score.text);
+		Assert.InRange(ChildPlayer.instance.transform.position.z, 180f, 185f);
+	}
+
+	[Fact] // Job 8: sound, effects and controls toggle, mute the AudioSources, are saved and loaded at the next start
+	public void SettingsToggleSaveAndLoad()
+	{
+		Play.Start();
+		Play.Do("click MenuSystem SettingsButton", "click MenuSystem SoundOnOff", "click MenuSystem SfxOnOff", "click MenuSystem TouchOn");
+		var am = AudioManager.instance;
+		Assert.True(am.menuMusic.mute && am.gameMusic.mute && am.shieldSound.mute);
+		Assert.True(Play.Active("SoundToggleOff") && Play.Active("SFXToggleOff") && Play.Active("ControlsTilt"));
+		Assert.False(Play.Active("SoundToggleOn") || Play.Active("SFXToggleOn") || Play.Active("ControlsTouch"));
+		Play.Restart();
+		am = AudioManager.instance;
+		var pp = Global.playerProfile;
+		Assert.False(pp.isSoundOn || pp.isSfxOn || pp.isTouchOn);
+		Assert.True(am.menuMusic.mute && am.gameMusic.mute);
+		Play.Do("click MenuSystem SettingsButton");
+		Assert.True(am.shieldSound.mute);
+		Assert.True(Play.Active("SoundToggleOff") && Play.Active("SFXToggleOff") && Play.Active("ControlsTilt"));
+		Assert.Equal("Accelerometer", pp.controlType);
+		Play.Do("click MenuSystem SoundOnOff", "click MenuSystem SfxOnOff", "click MenuSystem TouchOn");
+		Assert.False(am.menuMusic.mute || am.gameMusic.mute || am.shieldSound.mute);
+		Assert.True(pp.isSoundOn && pp.isSfxOn && pp.isTouchOn);
+		Assert.True(Play.Active("SoundToggleOn") && Play.Active("SFXToggleOn") && Play.Active("ControlsTouch"));
+	}
+
+	[Fact] // Job 27: BuyDiamonds flags only a named button; UpgradeButton opens Upgrade; CloseScreen to main menu or Pause
+	public void StoreShopButtonsAndClose()
+	{
+		Play.Start();
+		var s = Play.Get<StoreShopState>("MenuSystem");
+		Play.Do("click MenuSystem BuyDiamonds BuyButton2");
+		Assert.Equal(new[] { false, true, false }, s.Diamonds);
+		Play.Do("click MenuSystem BuyDiamonds MainMenu");
+		Assert.Equal(new[] { false, true, false }, s.Diamonds);
+		Play.Do("click MenuSystem UpgradeButton");
+		Assert.Equal(StateID.Upgrade, Play.State);
+		Assert.True(Play.Active("Upgrade"));
+		s.CloseScreen();
+		Assert.Equal(StateID.MainMenu, Play.State);
+		Assert.True(Play.Active("MainMenu"));
+		Play.Run();
+		Play.Do("click MenuSystem PauseButton", "click MenuSystem StoreButton");
+		Assert.Equal(StateID.Upgrade, Play.State);
+		s.CloseScreen();
+		Assert.Equal(StateID.Pause, Play.State);
+		Assert.True(Play.Active("Pause"));
+	}
+
+	[Fact] // Rule: back first closes an open pop-up and stays (Settings, Upgrade's two, SpaceSelection, StoreShop)
+	public void BackClosesPopUpBeforeLeaving()
+	{
+		Play.Start(offline: true);
+		var set = Play.Get<SettingsState>("MenuSystem");
+		Play.Do("click MenuSystem SettingsButton");
+		set.noInternet.SetActive(true);
+		Play.Do("back");
+		Assert.False(set.noInternet.activeSelf);
+		Assert.Equal(StateID.Settings, Play.State);
+		Play.Do("back");
+		Assert.Equal(StateID.MainMenu, Play.State);
+		var up = Play.Get<UpgradeState>("MenuSystem");
+		Play.Do("click MenuSystem StoreButton", "click MenuSystem ShieldUpgrade", "click MenuSystem displayVideoAd");
+		Assert.True(up.notEnoughCoinsPopUp.activeSelf && up.noInternet.activeSelf);
+		Play.Do("back");
+		Assert.False(up.notEnoughCoinsPopUp.activeSelf);
+		Assert.True(up.noInternet.activeSelf);
+		Play.Do("back");
+		Assert.False(up.noInternet.activeSelf);
+		Assert.Equal(StateID.Upgrade, Play.State);
+		Play.Do("back");
+		Assert.Equal(StateID.MainMenu, Play.State);
+		var sel = Play.Get<SpaceSelectionState>("MenuSystem");
+		Play.Do("click MenuSystem SpaceCraftSelection", "swipe left", "frames 30", "click ShipSelection ShipUnlocked");
+		Assert.True(sel.notEnoughCoins.activeSelf && sel.isPopUpActive);
+		Play.Do("back");
+		Assert.False(sel.notEnoughCoins.activeSelf || sel.isPopUpActive);
+		Assert.Equal(StateID.SpaceSelection, Play.State);
+		Play.Do("back");
+		Assert.Equal(StateID.MainMenu, Play.State);
+		var st = Play.Get<StoreShopState>("MenuSystem");
+		st.noInternet.SetActive(true);
+		st.OnBack();
+		Assert.False(st.noInternet.activeSelf);
+		Assert.Equal(StateID.MainMenu, Play.State);
+	}
+
+	[Fact] // Rule: a state id with no screen (Revive from GameOver) is logged and the current state stays
+	public void StateWithoutScreenKeepsCurrent()
+	{
+		Play.Start();
+		Play.Run();
+		Play.Do("click MenuSystem GameOver");
+		Assert.Equal(StateID.InGame, Play.State);
+		Assert.True(Play.Active("InGame"));
+		Assert.Contains("No menu state for Revive", EngineHost.Log);
+	}
+}
