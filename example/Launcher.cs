@@ -14,7 +14,8 @@ public static class Launcher
 		HZIncentivizedAd.Reset();
 		AppStore.Reset();
 		AndroidDevice.OpenedFromReminder = reminder;
-		EngineHost.Network = !offline;
+		// Online as the machine's network interfaces say, unless the start asks for offline.
+		EngineHost.Network = offline ? false : (bool?)null;
 		if (dataPath != null) EngineHost.DataPath = dataPath;
 		EngineHost.SetSeed(seed);
 		foreach (var t in typeof(Global).Assembly.GetTypes())

@@ -21,6 +21,8 @@ static class Play
 	public static void Restart(bool offline = false, string reminder = null, int seed = 1)
 	{
 		Launcher.Start(reminder, offline, DataPath, seed);
+		// The tests do not depend on this machine's network: online unless asked otherwise.
+		EngineHost.Network = !offline;
 		while (EngineHost.CurrentScene != "spaceRun" && EngineHost.FrameCount < 300) EngineHost.Step(1);
 		EngineHost.Step(2);
 	}
