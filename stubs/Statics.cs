@@ -80,7 +80,7 @@ namespace UnityEngine
 		public static int GetQualityLevel() => EngineHost.quality;
 	}
 
-	// Kept in DataPath/PlayerPrefs.txt, one "key<TAB>type<TAB>value" a line, written on every change.
+	// Kept in DataPath/PlayerPrefs.txt, one "key<TAB>type<TAB>value" a line, written by Save as in Unity.
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, (string type, string value)> data;
@@ -99,7 +99,7 @@ namespace UnityEngine
 				}
 			data = d;
 		}
-		static void Set(string key, string type, string value) { D[key] = (type, value); Save(); }
+		static void Set(string key, string type, string value) => D[key] = (type, value);
 		static string Get(string key, string type) => D.TryGetValue(key, out var v) && v.type == type ? v.value : null;
 
 		public static void SetInt(string key, int value) => Set(key, "int", value.ToString(CultureInfo.InvariantCulture));
@@ -109,8 +109,8 @@ namespace UnityEngine
 		public static void SetString(string key, string value) => Set(key, "string", value ?? "");
 		public static string GetString(string key, string defaultValue = "") => Get(key, "string") ?? defaultValue;
 		public static bool HasKey(string key) => D.ContainsKey(key);
-		public static void DeleteKey(string key) { if (D.Remove(key)) Save(); }
-		public static void DeleteAll() { D.Clear(); Save(); }
+		public static void DeleteKey(string key) => D.Remove(key);
+		public static void DeleteAll() => D.Clear();
 		public static void Save()
 		{
 			Directory.CreateDirectory(EngineHost.DataPath);
