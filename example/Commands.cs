@@ -56,7 +56,7 @@ public static class Commands
 	}
 
 	// As a UI button's onClick: the first component with a public method of that name (on the menu object, the screen
-	// shown answers first), one argument parsed to the parameter's type, then the frame runs.
+	// shown or MenuSystem), one argument parsed to the parameter's type, then the frame runs.
 	static void Click(string[] a, TextWriter o)
 	{
 		var go = EngineHost.Find(a[1]);
@@ -64,7 +64,7 @@ public static class Commands
 		string arg = a.Length > 3 ? string.Join(" ", a.Skip(3)) : null;
 		var comps = go.GetComponents<Component>().ToList();
 		var ms = go.GetComponent<MenuSystem>();
-		if (ms != null && ms.current != null && comps.Remove(ms.current)) comps.Insert(0, ms.current);
+		if (ms != null) comps = new List<Component> { ms.current, ms }.Where(c => c != null).ToList();
 		foreach (var c in comps)
 		{
 			var m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)

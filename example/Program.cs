@@ -30,7 +30,7 @@ public static class Program
 				Commands.Execute(line, Console.Out);
 				if (EngineHost.QuitRequested)
 				{
-					Console.WriteLine("quit");
+					Console.WriteLine("quit (" + AnalyticsService.Events.Count + " analytics records sent)");
 					break;
 				}
 			}

@@ -155,13 +155,17 @@ public static class Scenes
 		Add<PlayerInput>(cgo);
 		Add<TargetPlayer>(cgo).parentPlayerObject = player.transform;
 		Add<Test>(cgo);
-		child.childPlayerCollider = Box(cgo, 2, true);
+		// Long enough that the ship can't step over a coin within one frame.
+		child.childPlayerCollider = Box(cgo, 2, 2, 6, true);
 		mp.childAnimator = Add<Animator>(cgo);
 		var ships = child.parentShip = Go("parentShip", cgo.transform);
 		mp.shipAnimator = Add<Animator>(ships);
 		for (int i = 1; i <= 5; i++) Go("Ship" + i, ships.transform);
+		// FollowTarget's trigger trails the ship at its distance and height, so it meets what the ship missed.
 		var col = Go("Collector", cgo.transform);
-		Add<FollowTarget>(col).target = ships.transform;
+		var ft = Add<FollowTarget>(col);
+		ft.target = ships.transform;
+		col.transform.localPosition = new Vector3(0, ft.height, -ft.distance);
 		Box(col, 3, 4, 10, true);
 		child.splitterCollider = Box(Go("SplitterCollider", cgo.transform), 2, true);
 		child.trailObj = mp.playerTrail = Go("Trail", cgo.transform);
@@ -196,7 +200,8 @@ public static class Scenes
 		var share = Add<ShareState>(ms);
 		var sel = Add<SpaceSelectionState>(ms);
 		var exit = Add<ExitState>(ms);
-		var store = Add<StoreShopState>(ms);
+		var revive = Add<ReviveState>(ms);
+		var over = Add<GameOverState>(ms);
 		Add<MenuSystem>(ms);
 		exit.stateID = StateID.Exit;
 		Fill(main, (main.MainMenu = Panel(ms, "MainMenu")).transform);
@@ -207,8 +212,8 @@ public static class Scenes
 		up.totalCoins.text = "0";
 		share.Share = Panel(ms, "SharePanel");
 		exit.Exit = Panel(ms, "Exit");
-		Fill(store, (store.StoreShop = Panel(ms, "StoreShop")).transform);
-		for (int i = 1; i <= 3; i++) Go("BuyButton" + i, store.StoreShop.transform);
+		revive.Revive = Panel(ms, "Revive");
+		Fill(over, (over.GameOver = Panel(ms, "GameOver")).transform);
 		// Ship selection: the carousel panel, the classic strip, and the cameras they swap.
 		var menu = sel.spaceShipMenu = Panel(ms, "spaceShipMenu");
 		var ss = Add<ShipSelection>(Go("ShipSelection", menu.transform));
@@ -260,6 +265,7 @@ public static class Scenes
 			wm.leftWaypoints = Enumerable.Range(1, 4).Select(i => Go("BranchLeft", sp.transform, -2.5f * i, 0, 380 + 20 * i)).ToArray();
 			wm.rightWaypoints = Enumerable.Range(1, 4).Select(i => Go("BranchRight", sp.transform, 2.5f * i, 0, 380 + 20 * i)).ToArray();
 			ts.crashPosition = Go("CrashPoint", sp.transform, 0, 0, 460);
+			Thing("BlockCrash", sp.transform, 0, 0, 440, size: 3);
 			Go("PlatformDirection1", sp.transform, -10, 0, 1280);
 			Go("PlatformDirection2", sp.transform, 10, 0, 1280);
 			GameObject[] Branch(string side, float x)
@@ -281,7 +287,9 @@ public static class Scenes
 			Blocker(og.transform, "Block" + k + g + "A", (2 * k + g) % 5 + 1, 0);
 			Add<BlockMovement>(Thing("Block" + k + g + "B", og.transform, -2, 0, 40, size: 3)).side = "left";
 		}
-		ts.powerUps1 = new[] { "shield", "magnet", "2x" }.Select((n, i) => Thing(n, s.transform, Lanes[i], 0, 120, false)).ToArray();
+		ts.powerUps1 = new[] { "magnet", "shield", "2x" }.Select((n, i) => Thing(n, s.transform, Lanes[(i + 1) % 3], 0, 120, false)).ToArray();
+		// The start set shows a shield on the left lane and a 2x on the right one.
+		if (k == 0) { Thing("shield", s.transform, -5, 0, 400); Thing("2x", s.transform, 5, 0, 900); }
 		ts.sideObjects = new[] { Go("SideObject", s.transform, -20, 0, 100), Go("SideObject", s.transform, 20, 0, 300) };
 		ts.objAnimator = ts.sideObjects.Select(Add<Animator>).ToArray();
 		return s;

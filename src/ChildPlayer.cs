@@ -4,6 +4,7 @@ using System.Collections;
 /// <summary>
 /// The ship under MainPlayer: lane values read by TargetPlayer and Test, the jump, the chosen ship model and its effects.
 /// Its parent is the pivot the jump lifts; PlayerInput on this object sets the swipe and jump flags.
+/// Its trigger (childPlayerCollider) collects coins and power-ups and crashes into obstacles.
 /// </summary>
 public class ChildPlayer : MonoBehaviour
 {
@@ -35,8 +36,17 @@ public class ChildPlayer : MonoBehaviour
 	public float currentValue;
 	public float maxLeftValue = -10f;
 	public float maxRightValue = 10f;
+	// A power-up lasts powerUpTime seconds of play, and powerUpTimePerLevel more for each level bought.
+	public float powerUpTime = 5f;
+	public float powerUpTimePerLevel = 2f;
+	// Head start and mega start end this many points of score after the one used was turned on.
+	public int headStartDistance = 500;
+	public int megaStartDistance = 1000;
 	float jumpSpeed = 20f;
 	float reviveShieldTime = 3f;
+	float shieldTimeLeft;
+	float magnetTimeLeft;
+	float doubleTimeLeft;
 
 	void Awake()
 	{
@@ -46,6 +56,12 @@ public class ChildPlayer : MonoBehaviour
 	void Start()
 	{
 		ChangeCurrentShip(Global.playerProfile.selectedShip);
+		// The profile outlives the scene reload that starts each run, so the last run's flags are cleared here.
+		Global.playerProfile.isMagnetActive = false;
+		Global.playerProfile.isHeadStartActivated = false;
+		Global.playerProfile.isMegaStartActivated = false;
+		Global.playerProfile.isReviveActive = false;
+		Global.playerProfile.isPlayerResetForRevive = false;
 	}
 
 	/// <summary>
@@ -57,6 +73,7 @@ public class ChildPlayer : MonoBehaviour
 		{
 			return;
 		}
+		UpdatePowerUps();
 		Transform pivot = transform.parent;
 		if (isJumped)
 		{
@@ -71,6 +88,105 @@ public class ChildPlayer : MonoBehaviour
 			Vector3 ground = new Vector3(pivot.localPosition.x, 0, pivot.localPosition.z);
 			pivot.localPosition = Vector3.MoveTowards(pivot.localPosition, ground, jumpSpeed * Time.deltaTime);
 		}
+	}
+
+	/// <summary>
+	/// Counts down the power-ups in time of play and ends a head or mega start once the ship is its distance past where it began.
+	/// </summary>
+	void UpdatePowerUps()
+	{
+		if (shieldTimeLeft > 0)
+		{
+			shieldTimeLeft -= Time.deltaTime;
+			if (shieldTimeLeft <= 0)
+			{
+				currentShield.SetActive(false);
+			}
+		}
+		if (magnetTimeLeft > 0)
+		{
+			magnetTimeLeft -= Time.deltaTime;
+			Global.playerProfile.isMagnetActive = magnetTimeLeft > 0;
+		}
+		doubleTimeLeft -= Time.deltaTime;
+		bool isHeadStart = Global.playerProfile.isHeadStartActivated;
+		if ((isHeadStart || Global.playerProfile.isMegaStartActivated)
+			&& GameManager.instance.score >= Global.playerProfile.distance + (isHeadStart ? headStartDistance : megaStartDistance))
+		{
+			Global.playerProfile.isHeadStartActivated = false;
+			Global.playerProfile.isMegaStartActivated = false;
+			InGameHud.instance.isHeadStartOn = false;
+			currentShield.SetActive(false);
+			headStartEffect.SetActive(false);
+			megaStartEffect.SetActive(false);
+		}
+	}
+
+	float PowerUpTime(int level)
+	{
+		return powerUpTime + powerUpTimePerLevel * (level + 1);
+	}
+
+	/// <summary>
+	/// While the run is going: coins count (double with a 2x on or double coins bought), power-ups turn on for their time,
+	/// and an obstacle without a shield is a crash.
+	/// </summary>
+	void OnTriggerEnter(Collider other)
+	{
+		if (!GameManager.instance.isGamestarted || GameManager.instance.isGamepaused)
+		{
+			return;
+		}
+		if (other.name == "coin")
+		{
+			other.gameObject.SetActive(false);
+			int value = doubleTimeLeft > 0 || Global.playerProfile.isDoubleCoinsPurchased ? 2 : 1;
+			GameManager.instance.coins += value;
+			Global.playerProfile.totalCoins += value;
+		}
+		else if (other.name == "shield")
+		{
+			other.gameObject.SetActive(false);
+			currentShield.SetActive(true);
+			shieldTimeLeft = PowerUpTime(Global.playerProfile.shieldCounter);
+		}
+		else if (other.name == "magnet")
+		{
+			other.gameObject.SetActive(false);
+			Global.playerProfile.isMagnetActive = true;
+			magnetTimeLeft = PowerUpTime(Global.playerProfile.magnetCounter);
+		}
+		else if (other.name == "2x")
+		{
+			other.gameObject.SetActive(false);
+			doubleTimeLeft = PowerUpTime(Global.playerProfile.doubleCounter);
+		}
+		else if (other.name.StartsWith("Block") && !currentShield.activeSelf)
+		{
+			Crash();
+		}
+	}
+
+	/// <summary>
+	/// Hides the ship and stops the run, the state MainPlayer.SetWaypointForRevive undoes, then ends the run on the HUD.
+	/// </summary>
+	void Crash()
+	{
+		parentShip.SetActive(false);
+		trailObj.SetActive(false);
+		afterburnObj.SetActive(false);
+		childPlayerCollider.enabled = false;
+		GameManager.instance.isInputOff = true;
+		if (mainCamera.enabled)
+		{
+			mainCamAnimator.SetBool("isDead", true);
+		}
+		else if (subCamera.enabled)
+		{
+			subCamAnimator.SetBool("isDead", true);
+		}
+		GameManager.instance.isGamestarted = false;
+		InGameHud.instance.GameOver();
 	}
 
 	/// <summary>

@@ -14,6 +14,13 @@ public class MainMenuState : MenuState
 
 	public override void OnEnter()
 	{
+		// Retry from the game-over screen reloads the game scene; its fresh run goes through Pause, which resumes at once.
+		if (Global.playerProfile.isRetryPressed)
+		{
+			Global.playerProfile.timeTakenGameQuit = Time.time;
+			GetComponent<MenuSystem>().changeState(StateID.Pause, false);
+			return;
+		}
 		// Home from the pause menu reloads the game scene, so the next run starts as the first one did.
 		if (Global.playerProfile.isHomePressed)
 		{

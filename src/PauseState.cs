@@ -48,6 +48,8 @@ public class PauseState : MenuState {
 		FlurryClass.setFlurryEvent(32);
 		FlurryClass.SendFlurryEvents();
 		enabled = true;
+		// Back on Pause, Settings and Upgrade opened from it have been left, by their close button or by back.
+		InGamePause = false;
 		if (Global.playerProfile.isSoundOn)
 		{
 			AudioManager.instance.StopGameBgSound();

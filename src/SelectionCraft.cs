@@ -134,8 +134,8 @@ public class SelectionCraft : MonoBehaviour
     }
 
           /// <summary>
-          /// Switches from the selection camera to gameplay and sets the flag that lets PlayerInput
-          /// run.
+          /// Switches from the selection camera to gameplay and starts the run through the ship
+          /// selection state.
           /// </summary>
           public void HideScrollView()
     {
@@ -143,7 +143,7 @@ public class SelectionCraft : MonoBehaviour
         player.SetActive(true);
         MainCamera.SetActive(true);
         selectionCamera.SetActive(false);
-        GameManager.instance.isGamestarted = true;
+        SpaceSelectionState.instance.BackToGame();
     }
 
     /// <summary>

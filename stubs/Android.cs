@@ -11,12 +11,8 @@ namespace UnityEngine
 
 	public static class AndroidDevice
 	{
-		public class Alarm
-		{
-			public string Title, Subtitle, Message, Activity;
-			public int DelaySeconds, Id;
-		}
-		public static readonly List<Alarm> Alarms = new List<Alarm>();
+		// The ids of the alarms scheduled.
+		public static readonly List<int> Alarms = new List<int>();
 		public static string OpenedFromReminder;
 		public static readonly List<AndroidJavaObject> StartedIntents = new List<AndroidJavaObject>();
 	}
@@ -68,14 +64,15 @@ namespace UnityEngine
 		{
 			if (ClassName == Receiver)
 			{
-				if (m == "startAlarm")
-				{
-					AndroidDevice.Alarms.Add(new AndroidDevice.Alarm { Title = (string)a[0], Subtitle = (string)a[1], Message = (string)a[2],
-						DelaySeconds = Convert.ToInt32(a[3]), Id = Convert.ToInt32(a[4]), Activity = a[5]?.ToString() });
-					return null;
-				}
+				if (m == "startAlarm") { AndroidDevice.Alarms.Add(Convert.ToInt32(a[4])); return null; }
 				if (m == "cancelNotification") { AndroidDevice.Alarms.Clear(); return null; }
-				if (m == "getNotificationMessage") return AndroidDevice.OpenedFromReminder ?? "Nothing";
+				if (m == "getNotificationMessage")
+				{
+					// The reminder that opened the app is answered once per start.
+					string opened = AndroidDevice.OpenedFromReminder ?? "Nothing";
+					AndroidDevice.OpenedFromReminder = null;
+					return opened;
+				}
 			}
 			if (ClassName == Uri && m == "parse") return new AndroidJavaObject(Uri, (string)a[0]);
 			throw NoSuch("Method", m);

@@ -1,12 +1,15 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class LaunchTests
 {
-	[Fact]
+	[Fact] // Job 1: splash, then fade, then the game scene with the main menu
 	public void SplashThenFadeThenGameSceneWithTheMainMenu()
 	{
-		Launcher.Start(dataPath: System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests", "launch"));
+		Launcher.Start(dataPath: Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+		EngineHost.Network = true;
 		Assert.Equal("splash", EngineHost.CurrentScene);
 		EngineHost.Step(61);
 		Assert.Equal("aeroDriveSplash", EngineHost.CurrentScene);

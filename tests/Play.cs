@@ -41,6 +41,21 @@ static class Play
 		Do("click MenuSystem PlayButton", "click MenuSystem TutorialTouchPlayed", "frames 65");
 	}
 
+	// Runs frames until done holds (at most 1500).
+	public static void Until(Func<bool> done)
+	{
+		for (int i = 0; i < 1500 && !done(); i++) EngineHost.Step(1);
+	}
+
+	// A returning player's coins, spent in the upgrade shop on the buttons named; back at the main menu.
+	public static void Buy(params string[] buttons)
+	{
+		Global.playerProfile.totalCoins = 100000;
+		Do("click MenuSystem StoreButton");
+		foreach (string button in buttons) Do("click MenuSystem " + button);
+		Do("back");
+	}
+
 	public static T Get<T>(string objectName) where T : Component
 	{
 		return EngineHost.Find(objectName).GetComponent<T>();

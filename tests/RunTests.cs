@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -14,17 +13,11 @@ public class RunTests
 	static float X => C.transform.localPosition.x;
 	static string Platform => P.currentPlatform.transform.parent.parent.name + "/" + P.currentPlatform.name;
 	static void F(int n) => Play.Do("frames " + n);
+	static void UntilCrash() => Play.Until(() => !G.isGamestarted);
 
-	static void Revive()
-	{
-		G.isGamestarted = false;
-		Pr.isPlayerResetForRevive = true;
-	}
-
-	// A fresh run to the splitter platform; act there, then return just after the branch is chosen.
+	// A fresh run to the splitter platform in the centre lane; act there, then return just after the branch is chosen.
 	static void AtSplitter(Action act)
 	{
-		Play.Start();
 		Play.Run();
 		F(400);
 		Assert.Equal("Set8/TrackSplitter", Platform);
@@ -32,43 +25,39 @@ public class RunTests
 		F(95);
 	}
 
-	// Job 3: the first touch run waits on the tutorial, then flies on, places Set8 with obstacles and coins, speeds up; score = distance / 10.
+	// Job 3: the first touch run waits on the tutorial, flies on, places Set8, speeds up per platform, counts the coins
+	// flown through (doubled by the start set's 2x on the right lane), scores distance / 10 and ends at an obstacle.
 	[Fact]
-	public void RunShowsTutorialThenFliesPlacesNextSetSpeedsUpAndScoresDistance()
+	public void RunShowsTutorialThenFliesCountsCoinsAndEndsAtAnObstacle()
 	{
 		Play.Start();
 		Play.Do("click MenuSystem PlayButton");
 		Assert.Equal(StateID.Pause, Play.State);
-		Assert.True(Play.Active("touchTutorial"));
-		Assert.False(G.isGamestarted);
-		Play.Do("click MenuSystem TutorialTouchPlayed", "frames 65");
-		Assert.Equal(StateID.InGame, Play.State);
+		Assert.True(Play.Active("touchTutorial") && !G.isGamestarted);
+		Play.Do("click MenuSystem TutorialTouchPlayed", "frames 65", "swipe right");
 		Assert.True(Play.Active("InGame") && G.isGamestarted && Pr.isTouchTutorialPlayed);
-		Assert.Equal(100f, P.playerCurrentSpeed);
-		Assert.Equal(1.3, G.playerStrafeDist, 3);
+		Assert.Equal((100f, 1.3f), (P.playerCurrentSpeed, G.playerStrafeDist));
 		F(130);
 		Assert.Equal("Set0/Platform1", Platform);
-		Assert.Equal(100.5f, P.playerCurrentSpeed);
-		Assert.Equal(1.31, G.playerStrafeDist, 3);
-		var set = Play.Object("Set8");
-		Assert.True(set.activeSelf);
+		Assert.Equal((100.5f, 1.31f), (P.playerCurrentSpeed, G.playerStrafeDist));
+		var set = Play.Object("Set8").GetComponent<TestState>();
 		Assert.Equal(new Vector3(0, 0, 1040), set.transform.position);
-		Assert.Equal("Set8", Pr.trackSet);
-		var ts = set.GetComponent<TestState>();
-		Assert.Single(ts.obstacles, o => o.activeSelf);
-		Assert.Single(ts.coins, o => o.activeSelf);
-		F(120);
-		Assert.Equal("Set8/Platform0", Platform);
-		Assert.Equal(101f, P.playerCurrentSpeed);
-		Assert.Equal(1.32, G.playerStrafeDist, 3);
+		Assert.Single(set.obstacles, o => o.activeSelf);
+		Assert.Single(set.coins, o => o.activeSelf);
+		F(210);
+		Assert.Equal("10", Hud.Coins.text);
 		Assert.Equal((P.transform.position.z - 180) / 10, int.Parse(Hud.Score.text), 1.0);
-		Assert.Equal("0", Hud.Coins.text);
+		F(30);
+		Assert.False(G.isGamestarted);
+		Assert.False(C.parentShip.activeSelf || C.childPlayerCollider.enabled);
+		Assert.Equal(StateID.GameOver, Play.State);
 	}
 
 	// Job 4: the right lane at the splitter takes the right branch (rightSwipeValue x 10, the ship moves there).
 	[Fact]
 	public void SplitterRightLaneTakesTheRightBranch()
 	{
+		Play.Start();
 		AtSplitter(() => Play.Do("swipe right"));
 		Assert.True(Ps.isRightTrack);
 		Assert.Equal(10f, C.rightSwipeValue.x);
@@ -78,23 +67,24 @@ public class RunTests
 		Assert.True(P.transform.position.x > 5);
 	}
 
-	// Rules: at the splitter the left lane goes left, x just inside (-2, 2) goes to the crash point, a head start forces left at exactly 0.
+	// Rules: at the splitter the left lane goes left, the centre flies to the crash point and crashes, and a head start
+	// forces a branch (left, from the centre).
 	[Fact]
-	public void SplitterThresholdsAndForcedBranch()
+	public void SplitterLeftCentreAndForcedBranch()
 	{
+		Play.Start();
 		AtSplitter(() => Play.Do("swipe left"));
 		Assert.True(Ps.isLeftTrack);
 		Assert.Equal(-10f, X, 2);
-		foreach (float x in new[] { -1.9f, 1.9f })
-		{
-			AtSplitter(() => C.transform.localPosition = new Vector3(x, 0, 0));
-			Assert.Equal(Play.Object("CrashPoint").transform.position, P.target);
-			Assert.False(Ps.isLeftTrack || Ps.isRightTrack);
-			Assert.Equal(x, X);
-		}
-		AtSplitter(() => { Assert.Equal(0f, X); Pr.isHeadStartActivated = true; });
+		Play.Start();
+		AtSplitter(() => { });
+		Assert.Equal(Play.Object("CrashPoint").transform.position, P.target);
+		F(10);
+		Assert.Equal(StateID.GameOver, Play.State);
+		Play.Start();
+		Play.Buy("HeadStart");
+		AtSplitter(() => Play.Do("click MenuSystem EnableHeadStart"));
 		Assert.True(Ps.isLeftTrack);
-		Assert.Equal(-10f, C.leftSwipeValue.x);
 		Assert.Equal(-10f, X, 2);
 	}
 
@@ -120,12 +110,13 @@ public class RunTests
 		Assert.Equal(0f, pivot.localPosition.y);
 	}
 
-	// Job 6: an owned head start is offered at a fresh run; used, it is spent, its effect and shield come on and the ship gains 10 a platform.
+	// Job 6: a head start bought is offered at a fresh run; used, it is spent, its effect and shield come on and the ship
+	// gains 10 a platform; after Home the next run has none of it.
 	[Fact]
-	public void HeadStartIsOfferedSpentAndSpeedsTheShip()
+	public void HeadStartIsOfferedSpentSpeedsTheShipAndIsGoneNextRun()
 	{
 		Play.Start();
-		Pr.headStartCounter = 1;
+		Play.Buy("HeadStart");
 		Play.Run();
 		Assert.True(Play.Active("headStart"));
 		Assert.Equal("1", Hud.headStartText.text);
@@ -135,79 +126,103 @@ public class RunTests
 		Assert.True(C.headStartEffect.activeSelf && C.currentShield.activeSelf && Pr.isHeadStartActivated);
 		F(124);
 		Assert.Equal(110f, P.playerCurrentSpeed);
-		F(175);
-		Assert.Equal(120f, P.playerCurrentSpeed);
+		Play.Do("click MenuSystem PauseButton", "click MenuSystem MainMenuButton", "frames 2", "click MenuSystem PlayButton", "frames 130");
+		Assert.False(Pr.isHeadStartActivated || C.headStartEffect.activeSelf || Play.Active("headStart"));
+		Assert.Equal(100.5f, P.playerCurrentSpeed);
 	}
 
-	// Rules: the booster window shows owned boosters until 3 s after Play and then hides them; while the game is stopped it restarts.
+	// Rule: the booster window shows the owned boosters until 3 s after Play and then hides them.
 	[Fact]
-	public void BoosterWindowLastsThreeSecondsAndRestartsWhileStopped()
+	public void BoosterWindowLastsThreeSeconds()
 	{
 		Play.Start();
-		Pr.headStartCounter = Pr.megaStartCounter = 1;
+		Play.Buy("HeadStart", "MegaStart");
 		Play.Run();
 		F(20);
 		Assert.True(Play.Active("headStart") && Play.Active("megaStart"));
 		F(6);
 		Assert.False(Play.Active("headStart") || Play.Active("megaStart"));
-		Play.Do("click MenuSystem PauseButton", "click MenuSystem MainMenuButton", "frames 3", "click MenuSystem PlayButton", "frames 60");
-		Assert.Equal(StateID.InGame, Play.State);
-		Assert.True(Play.Active("megaStart"));
-		Revive();
-		F(150);
-		Assert.Equal(StateID.InGame, Play.State);
-		Assert.True(Play.Active("megaStart"));
-		F(30);
-		Assert.False(Play.Active("megaStart"));
 	}
 
-	// Rules: speed caps: normal play stops at playerMaxSpeed, a head start at max-10, a mega start at max (held at the next platform).
+	// Rules: a head start caps the speed at max - 10 and ends 500 points after it was used, a mega start caps it at the
+	// max and ends after 1000: the flag, the effect and the shield go off.
 	[Fact]
-	public void SpeedCapsWithAndWithoutBoosters()
+	public void BoostersCapTheSpeedAndEndAfterTheirDistance()
 	{
-		Play.Start();
-		Play.Run();
-		P.playerCurrentSpeed = P.playerPrevSpeed = 139.5f;
-		F(100);
-		Assert.Equal("Set0/Platform1", Platform);
-		Assert.Equal(140f, P.playerCurrentSpeed);
-		F(100);
-		Assert.Equal("Set8/Platform0", Platform);
-		Assert.Equal(140f, P.playerCurrentSpeed);
-		foreach (var (use, frames, platform, cap) in new[] { ("EnableHeadStart", 440, "LeftTrackPlatform0", 130f), ("EnableMegaStart", 540, "LeftTrackPlatform1", 140f) })
+		foreach (var (use, cap, points, effect) in new[] { ("HeadStart", 130f, 500, "headStartEffect"), ("MegaStart", 140f, 1000, "megaStartEffect") })
 		{
 			Play.Start();
-			Pr.headStartCounter = Pr.megaStartCounter = 1;
+			Play.Buy(use);
 			Play.Run();
-			Play.Do("click MenuSystem " + use);
-			F(frames);
-			Assert.Equal(platform, P.currentPlatform.name);
+			Play.Do("click MenuSystem Enable" + use);
+			while (G.score < Pr.distance + points - 1) F(1);
 			Assert.Equal(cap, P.playerCurrentSpeed);
+			Assert.True(Play.Active(effect) && C.currentShield.activeSelf);
+			while (G.score < Pr.distance + points) F(1);
+			Assert.False(Pr.isHeadStartActivated || Pr.isMegaStartActivated);
+			Assert.False(Play.Active(effect) || C.currentShield.activeSelf);
 		}
 	}
 
-	// Job 13: revive reset with the game stopped rewinds the ship through its last ten waypoints, then Pause with the shield on, then play resumes.
+	// Job 13: a crash with a resurrection bought opens Revive; its button uses it up, the ship moves back through its last
+	// waypoints, Pause resumes after 2 s shielded for 3; the next crash ends on the game-over screen with the score and the
+	// best score, reported to Game Center, record 15 queued.
 	[Fact]
-	public void ReviveRewindsLastTenWaypointsThenResumesShielded()
+	public void CrashRevivesOnceThenTheRunIsOver()
 	{
 		Play.Start();
+		Play.Buy("Resurrection");
 		Play.Run();
-		F(100);
-		float z = P.transform.position.z, back = P.target.z - 180;
-		Revive();
-		F(30);
-		Assert.InRange(P.transform.position.z, back + 1, z - 1);
+		UntilCrash();
+		Assert.Equal(StateID.Revive, Play.State);
+		Assert.True(Play.Active("Revive"));
+		float z = P.transform.position.z;
+		Play.Do("click MenuSystem ReviveButton");
+		Assert.False(Pr.isResurrectionActivated);
+		Play.Until(() => Play.State == StateID.Pause);
+		Assert.InRange(P.transform.position.z, z - 260, z - 180);
+		Assert.True(C.parentShip.activeSelf && C.currentShield.activeSelf);
+		Play.Do("frames 61");
 		Assert.Equal(StateID.InGame, Play.State);
-		F(45);
-		Assert.Equal(back, P.transform.position.z, 1);
-		Assert.Equal(StateID.Pause, Play.State);
-		Assert.True(G.isGamepaused && C.currentShield.activeSelf);
-		Assert.False(Pr.isPlayerResetForRevive);
-		F(62);
-		Assert.Equal(StateID.InGame, Play.State);
-		Assert.True(G.isGamestarted && !G.isGamepaused && C.currentShield.activeSelf);
-		Assert.True(P.transform.position.z > back);
-		F(95);
+		Assert.True(G.isGamestarted && C.childPlayerCollider.enabled);
+		F(90);
 		Assert.False(C.currentShield.activeSelf);
+		UntilCrash();
+		Assert.Equal(StateID.GameOver, Play.State);
+		var over = Play.Get<GameOverState>("MenuSystem");
+		Assert.Equal(G.score.ToString(), over.scoreText.text);
+		Assert.Equal(G.score.ToString(), over.highScoreText.text);
+		Assert.Equal(G.score, Social.ReportedScores[0].value);
+		Assert.StartsWith(TypeUsed.GAMEPLAY_Over, Global.flurryEventList[^1]);
+	}
+
+	// Rules: back on Revive gives up (game over); Retry starts a fresh run through Pause with the boosters offered;
+	// Home goes to the main menu; the best score is kept over a lower one and saved.
+	[Fact]
+	public void GameOverRetriesGoesHomeAndKeepsTheBestScore()
+	{
+		Play.Start();
+		Play.Buy("Resurrection", "HeadStart");
+		Play.Run();
+		UntilCrash();
+		Play.Do("back");
+		Assert.Equal(StateID.GameOver, Play.State);
+		Assert.True(Pr.isResurrectionActivated);
+		int best = Pr.highScore;
+		Assert.True(best > 150);
+		Play.Do("click MenuSystem RetryButton", "frames 2");
+		Assert.Equal(StateID.Pause, Play.State);
+		Assert.Equal(0, G.score);
+		Play.Do("frames 61");
+		Assert.Equal(StateID.InGame, Play.State);
+		Assert.True(Play.Active("headStart"));
+		UntilCrash();
+		Play.Do("back");
+		Assert.Equal(StateID.GameOver, Play.State);
+		Assert.Equal(best.ToString(), Play.Get<GameOverState>("MenuSystem").highScoreText.text);
+		Play.Do("click MenuSystem MainMenuButton", "frames 2");
+		Assert.Equal(StateID.MainMenu, Play.State);
+		Play.Restart();
+		Assert.Equal(best, Pr.highScore);
 	}
 }

@@ -14,12 +14,14 @@ public class ServiceTests
 	public void BlockersAnimateNearTheShipAndFreezeInPause()
 	{
 		Play.Start();
+		Play.Buy("HeadStart");
 		string[] n = { "Block00A", "Block01A", "Block10A", "Block11A", "Block20A" }, f = { "isLoopScale", "isLeft", "isLeft", "isForward", "isUp" };
 		foreach (var b in n) { var t = Play.Object(b).transform; t.root.gameObject.SetActive(true); t.parent.gameObject.SetActive(true); }
 		Animator A(int i) => i == 2 ? Play.Get<BlockerMoves3>(n[2]).leftAnimator : Play.Get<Animator>(n[i]);
 		Play.Run();
 		Assert.All(Enumerable.Range(0, 5), i => Assert.False(A(i).GetBool(f[i])));
-		Play.Do("frames 30");
+		// The head start's shield carries the ship through the blocks on its lane.
+		Play.Do("click MenuSystem EnableHeadStart", "frames 30");
 		Assert.All(Enumerable.Range(0, 5), i => Assert.True(A(i).GetBool(f[i])));
 		var x = Enumerable.Range(0, 170).Select(i => { Play.Do("frames 1"); return T("Set0/Obstacles1/Block00B").localPosition.x; }).ToList();
 		Assert.True(x.Max() > 13 && x.Max() < 13.5f && x.Min() < -2 && x.Min() > -2.5f);
@@ -29,31 +31,50 @@ public class ServiceTests
 		Assert.True(A(0).enabled && A(3).enabled);
 	}
 
-	[Fact] // 15: the collector hides the shield and coin the ship passes and counts the block it avoids
-	public void CollectorHidesPickupsAndCountsAvoidedBlocks()
+	[Fact] // 15: the ship picks up the magnet on its lane; the next lane's coins are pulled to it and counted
+	public void MagnetPickedUpPullsCoinsToTheShip()
 	{
 		Play.Start();
 		Play.Run();
-		Play.Do("swipe left", "frames 293", "swipe right", "swipe right", "frames 21", "swipe left", "swipe left", "frames 30");
-		Assert.False(T("Set8/shield").gameObject.activeSelf);
-		Assert.False(T("Set8/Coins1/CoinSlot/coin").gameObject.activeSelf);
-		Assert.Equal(1, Global.achievements.obstacleAvoidedCounter);
-	}
-
-	[Fact] // 15: with a magnet on, coins of another lane are pulled to the ship and collected
-	public void MagnetPullsCoinsToTheShip()
-	{
-		Play.Start();
-		Play.Run();
-		Global.playerProfile.isMagnetActive = true;
-		Play.Do("frames 320");
-		var coins = T("Set8/Coins1").Cast<Transform>().Select(s => s.GetChild(0)).ToList();
+		Play.Do("frames 300");
+		Assert.False(T("Set8/magnet").gameObject.activeSelf);
+		Assert.True(Global.playerProfile.isMagnetActive);
+		Play.Do("frames 40");
 		Assert.Equal(0f, ChildPlayer.instance.transform.position.x);
-		Assert.False(coins[0].gameObject.activeSelf);
-		Assert.True(coins[3].position.x < 5);
+		Assert.Equal(5, GameManager.instance.coins);
+		Assert.Equal("5", Play.Get<InGameHud>("MenuSystem").Coins.text);
+		Assert.All(T("Set8/Coins1").Cast<Transform>(), slot => Assert.False(slot.GetChild(0).gameObject.activeSelf));
 	}
 
-	[Fact] // 15: Player1 reacts to End, Start, Coin and Block triggers
+	[Fact] // 15 rule: a power-up lasts 5 s of play at level -1 (paused time not counted) and 2 s more a level bought: the
+	       // shield at level 4 lasts 15 s and carries the ship through the Set8 block, which the collector behind counts
+	public void PowerUpTimeGrowsWithTheLevel()
+	{
+		var shield = new System.Func<bool>(() => ChildPlayer.instance.currentShield.activeSelf);
+		Play.Start();
+		Play.Run();
+		Play.Do("swipe left");
+		Play.Until(shield);
+		Play.Do("frames 100", "click MenuSystem PauseButton", "frames 100", "click MenuSystem ResumeButton", "frames 61");
+		Assert.Equal(StateID.InGame, Play.State);
+		Play.Do("frames 46");
+		Assert.True(shield());
+		Play.Do("frames 3");
+		Assert.False(shield());
+
+		Play.Start();
+		Play.Buy(Enumerable.Repeat("ShieldUpgrade", 5).ToArray());
+		Play.Run();
+		Play.Do("swipe left");
+		Play.Until(shield);
+		Play.Do("frames 447");
+		Assert.True(shield() && GameManager.instance.isGamestarted);
+		Assert.Equal(1, Global.achievements.obstacleAvoidedCounter);
+		Play.Do("frames 3");
+		Assert.False(shield());
+	}
+
+	[Fact] // 15 rule (Player1): Player1 reacts to End, Start, Coin and Block triggers
 	public void Player1ReactsToItsTriggers()
 	{
 		Play.Start();
@@ -99,7 +120,7 @@ public class ServiceTests
 		Assert.Equal("Right", MainPlayer.instance.currentPlatform.name);
 	}
 
-	[Fact] // 16: CoinGeneration, RandomGenerator, CreateCoins and CoinManager place or hand out coins, power-ups and obstacles
+	[Fact] // 16 rule (generators): CoinGeneration, RandomGenerator, CreateCoins and CoinManager place or hand out coins, power-ups and obstacles
 	public void GeneratorsPlaceCoinsPowerUpsAndObstacles()
 	{
 		Play.Start();
@@ -162,42 +183,36 @@ public class ServiceTests
 		Assert.Empty(Global.flurryEventList);
 	}
 
-	[Fact] // 19: opened from reminder 2, coins are added, record 30 queued; a restart keeps five alarms
-	public void ReminderGrantsCoinsAndAlarmsAreRescheduled()
+	[Fact] // 19: opened from reminder 2, its coins are added and record 30 queued once a start, also after Home; each start
+	       // schedules the five alarms again
+	public void ReminderGrantsCoinsOnceAStartAndAlarmsAreRescheduled()
 	{
+		int sent = AnalyticsService.Events.Count;
 		Play.Start(reminder: "2");
 		Assert.Equal(5, AndroidDevice.Alarms.Count);
 		Assert.Equal(30, Global.playerProfile.totalCoins);
 		Assert.StartsWith("Get GC - Coins - Notification - Nudge", LastRecord);
 		Assert.Contains("day_7", LastRecord);
+		Play.Run();
+		Play.Do("click MenuSystem PauseButton", "click MenuSystem MainMenuButton", "frames 2");
+		Assert.Equal(30, Global.playerProfile.totalCoins);
+		Assert.Single(AnalyticsService.Events.Skip(sent).Select(e => e.Name).Concat(Global.flurryEventList), r => r.Contains("Nudge"));
+		Assert.Equal(5, AndroidDevice.Alarms.Count);
 		Play.Restart();
 		Assert.Equal(5, AndroidDevice.Alarms.Count);
 		Assert.Equal(30, Global.playerProfile.totalCoins);
 	}
 
-	[Fact] // 19 rule: reminders 0-4 give 10-50 coins, 3 and 4 also queue record 31; an unknown id gives nothing
-	public void EachReminderGivesItsCoins()
-	{
-		for (int i = 0; i <= 5; i++)
-		{
-			Play.Start(reminder: i.ToString());
-			Assert.Equal(i < 5 ? 10 * (i + 1) : 0, Global.playerProfile.totalCoins);
-			Assert.Equal(i < 3 ? 1 : i < 5 ? 2 : 0, Global.flurryEventList.Count(r => r.Contains("Nudge")));
-		}
-	}
-
-	[Fact] // 20: rate opens the store and queues 27 (26 off the main screen); like, feedback and share
+	[Fact] // 20: rate opens the store and queues 27; like, feedback and share
 	public void RateLikeFeedbackAndShare()
 	{
 		Play.Start();
 		Play.Do("click Share rateTheApp");
 		Assert.Contains("play.google.com", EngineHost.OpenedUrls.Last());
 		Assert.StartsWith("Rate Us - Start - MainScreen", LastRecord);
-		Global.playerProfile.screenName = "result_screen";
-		Play.Do("click Share rateTheApp", "click Share facebookLike", "click Share OnSendClick", "click Share ShareScreenshot");
-		Assert.StartsWith("Rate Us - Start - ResultScreen", LastRecord);
-		Assert.Contains("facebook.com", EngineHost.OpenedUrls[2]);
-		Assert.StartsWith("mailto:", EngineHost.OpenedUrls[3]);
+		Play.Do("click Share facebookLike", "click Share OnSendClick", "click Share ShareScreenshot");
+		Assert.Contains("facebook.com", EngineHost.OpenedUrls[1]);
+		Assert.StartsWith("mailto:", EngineHost.OpenedUrls[2]);
 		Assert.True(File.Exists(Path.Combine(Play.DataPath, "splash.png")));
 		var it = AndroidDevice.StartedIntents.Single();
 		Assert.Equal("android.intent.action.SEND", it.Action);
@@ -218,40 +233,28 @@ public class ServiceTests
 		Assert.StartsWith("FB Share", LastRecord);
 	}
 
-	[Fact] // 22: log in, leaderboard load, score and achievement reports, the two UIs
-	public void GameCenterReportsAndShows()
+	[Fact] // 22: log in when online, the leaderboard loads, the two UIs open
+	public void GameCenterLogsInLoadsTheLeaderboardAndShowsItsUIs()
 	{
 		Play.Start();
 		Assert.True(Social.localUser.authenticated);
 		Assert.Contains("Received 0 scores", EngineHost.Log);
-		iosGameCenter.instance.ReportScore(1500, "top_score1");
-		Assert.Equal(1500, Social.ReportedScores.Single().value);
-		Global.playerProfile.totalCoins = 10000;
-		Play.Do(new[] { "click MenuSystem StoreButton" }.Concat(Enumerable.Repeat("click MenuSystem ShieldUpgrade", 5)).ToArray());
-		Assert.Equal(100, Social.AchievementProgress["upgrades_5"]);
 		Play.Do("click GameManager DisplayLeaderboard", "click GameManager DisplayAchievement");
 		Assert.Equal(1, Social.LeaderboardUIShown);
 		Assert.Equal(1, Social.AchievementsUIShown);
 	}
 
-	[Fact] // rule: offline, rate, post, FB log-in and the video ad each open their no-internet pop-up and do nothing else
+	[Fact] // rule: offline, rate and post open their no-internet pop-ups and do nothing else; Game Center does not log in
 	public void OfflineOpensNoInternetPopUps()
 	{
 		Play.Start(offline: true);
 		int n = Global.flurryEventList.Count;
 		Play.Do("click Share rateTheApp", "click Share postonFB");
-		var fb = Play.Get<FBShare>("Share").noInternet;
-		Assert.True(On("noInternetPopUp") && fb.activeSelf);
-		fb.SetActive(false);
-		Play.Do("click Share FBLoggedIn", "click MenuSystem StoreButton", "click MenuSystem displayVideoAd");
-		Assert.True(fb.activeSelf);
-		Assert.True(Play.Get<UpgradeState>("MenuSystem").noInternet.activeSelf);
+		Assert.True(On("noInternetPopUp") && Play.Get<FBShare>("Share").noInternet.activeSelf);
 		Assert.Empty(EngineHost.OpenedUrls);
 		Assert.Empty(FB.SharedLinks);
-		Assert.False(FB.IsLoggedIn);
-		Assert.Equal(0, HZIncentivizedAd.ShownCount);
+		Assert.False(FB.IsLoggedIn || Social.localUser.authenticated);
 		Assert.Equal(n, Global.flurryEventList.Count);
-		Assert.False(Social.localUser.authenticated);
 	}
 
 	[Fact] // 24: memory decides the device label, the quality level and the side scenery

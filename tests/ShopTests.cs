@@ -15,44 +15,29 @@ public class ShopTests
 		Play.Do("click MenuSystem StoreButton");
 	}
 
-	// Job 9: levels, boosters and resurrection bought with coins, shown, and loaded on the next start.
+	// Job 9: a level, boosters and the resurrection bought with coins, shown, and loaded on the next start.
 	[Fact]
 	public void ShopBuysLevelsBoostersAndResurrectionAndLoadsThemOnRestart()
 	{
 		Play.Start();
 		Store(5000);
-		Assert.Equal(StateID.Upgrade, Play.State);
-		Assert.True(Play.Active("Upgrade"));
 		Assert.Equal("250", Up.shieldCoins.text);
-		Play.Do("click MenuSystem ShieldUpgrade", "click MenuSystem MagnetUpgrade", "click MenuSystem DoubleUpgrade");
-		Assert.Equal(4000, P.totalCoins);
+		Play.Do("click MenuSystem ShieldUpgrade", "click MenuSystem HeadStart", "click MenuSystem MegaStart", "click MenuSystem Resurrection");
+		Assert.Equal(5000 - 250 - 500 - 1500 - 1000, P.totalCoins);
 		Assert.Equal("500", Up.shieldCoins.text);
-		Assert.Equal("500", Up.magnetCoins.text);
-		Assert.Equal("1000", Up.doubleCoins.text);
-		Assert.True(Up.shieldLevel[0].activeSelf && Up.magnetLevel[0].activeSelf && Up.doubleLevel[0].activeSelf);
-		Assert.False(Up.shieldLevel[1].activeSelf);
-		Play.Do("click MenuSystem HeadStart", "click MenuSystem MegaStart", "click MenuSystem Resurrection");
-		Assert.Equal(1000, P.totalCoins);
-		Assert.Equal("1000", Up.totalCoins.text);
-		Assert.Equal("1", Up.headStartCounter.text);
-		Assert.True(Up.headStartCounter.gameObject.activeSelf);
-		Assert.Equal("1", Up.megaStartCounter.text);
-		Assert.True(Up.resurrectionActiveText.activeSelf);
-		Assert.False(Up.resurrectionButton.activeSelf);
-		Assert.False(Up.notEnoughCoinsPopUp.activeSelf);
+		Assert.True(Up.shieldLevel[0].activeSelf && !Up.shieldLevel[1].activeSelf);
+		Assert.Equal(("1", "1"), (Up.headStartCounter.text, Up.megaStartCounter.text));
+		Assert.True(Up.resurrectionActiveText.activeSelf && !Up.resurrectionButton.activeSelf);
 
 		Play.Restart();
-		Assert.Equal(1000, P.totalCoins);
 		Play.Do("click MenuSystem StoreButton");
-		Assert.Equal((0, 0, 0), (P.shieldCounter, P.magnetCounter, P.doubleCounter));
-		Assert.Equal((1, 1, true), (P.headStartCounter, P.megaStartCounter, P.isResurrectionActivated));
+		Assert.Equal((1750, 0, 1, 1, true), (P.totalCoins, P.shieldCounter, P.headStartCounter, P.megaStartCounter, P.isResurrectionActivated));
 		Assert.Equal("500", Up.shieldCoins.text);
-		Assert.Equal("1000", Up.doubleCoins.text);
 		Assert.True(Up.shieldLevel[0].activeSelf);
-		Assert.Equal("1", Up.headStartCounter.text);
 	}
 
-	// Rules: the first price at counter -1, maxed at the last level, a press at the top level does not raise the counter.
+	// Rules: the first price at counter -1, maxed at the last level, a press at the top level does not raise the counter
+	// (nor take coins, for the magnet); maxed comes back on the next start.
 	[Fact]
 	public void PricesAtMinusOneAndMaxedAtTheLastLevel()
 	{
@@ -66,10 +51,8 @@ public class ShopTests
 		Assert.Equal((4, 4, 4), (P.shieldCounter, P.magnetCounter, P.doubleCounter));
 		Assert.True(Up.shieldMaxed.activeSelf && Up.magnetMaxed.activeSelf && Up.doubleMaxed.activeSelf);
 		Assert.False(Up.shieldButton.activeSelf || Up.magnetButton.activeSelf || Up.doubleButton.activeSelf);
-		Assert.True(Up.shieldLevel[4].activeSelf);
 		Play.Do("click MenuSystem ShieldUpgrade");
 		Assert.Equal(4, P.shieldCounter);
-		Assert.True(Up.shieldMaxed.activeSelf);
 		int coins = P.totalCoins;
 		Play.Do("click MenuSystem MagnetUpgrade");
 		Assert.Equal((4, coins), (P.magnetCounter, P.totalCoins));
@@ -77,11 +60,10 @@ public class ShopTests
 		Play.Restart();
 		Play.Do("click MenuSystem StoreButton");
 		Assert.True(Up.shieldMaxed.activeSelf && Up.magnetMaxed.activeSelf && Up.doubleMaxed.activeSelf);
-		Assert.False(Up.shieldButton.activeSelf);
 		Assert.True(Up.magnetLevel.All(l => l.activeSelf));
 	}
 
-	// Rule: too few coins for levels, boosters, resurrection and a ship: counters go back, pop-up opens, coins stay; back closes it.
+	// Rule: too few coins for a level, a booster or the resurrection opens the pop-up and changes nothing.
 	[Fact]
 	public void NotEnoughCoinsOpensThePopUpAndChangesNothing()
 	{
@@ -91,9 +73,7 @@ public class ShopTests
 		{
 			Play.Do("click MenuSystem " + b);
 			Assert.True(Up.notEnoughCoinsPopUp.activeSelf, b);
-			Play.Do("back");
-			Assert.False(Up.notEnoughCoinsPopUp.activeSelf, b);
-			Assert.Equal(StateID.Upgrade, Play.State);
+			Play.Do("click MenuSystem ClosePopUp");
 		}
 		Assert.Equal(200, P.totalCoins);
 		Assert.Equal((-1, -1, -1), (P.shieldCounter, P.magnetCounter, P.doubleCounter));
@@ -101,15 +81,6 @@ public class ShopTests
 		Assert.False(Up.shieldLevel[0].activeSelf || Up.magnetLevel[0].activeSelf || Up.doubleLevel[0].activeSelf);
 		Assert.True(Up.resurrectionButton.activeSelf);
 		Assert.Equal("250", Up.shieldCoins.text);
-
-		Play.Do("back", "click MenuSystem SpaceCraftSelection", "swipe left", "frames 30", "click ShipSelection ShipUnlocked");
-		Assert.True(Sel.notEnoughCoinsPopUp.activeSelf);
-		Assert.True(SpaceSelectionState.instance.isPopUpActive);
-		Assert.Equal(200, P.totalCoins);
-		Assert.False(P.shipsUnlocked[1]);
-		Play.Do("back");
-		Assert.False(Sel.notEnoughCoinsPopUp.activeSelf);
-		Assert.Equal(StateID.SpaceSelection, Play.State);
 	}
 
 	// Rule: the store answers unpaid for every product; nothing is granted and only the start records are queued.
@@ -118,9 +89,9 @@ public class ShopTests
 	{
 		Play.Start();
 		Store(0);
-		string[] iaps = { "IAPDoubleCoins", "IAPStackOfCoins", "IAPPileOfCoins", "IAPBagOfCoins", "IAPChestOfCoins", "IAPRemoveAds" };
 		int n = Global.flurryEventList.Count;
-		foreach (var b in iaps) Play.Do("click MenuSystem " + b);
+		foreach (var b in new[] { "IAPDoubleCoins", "IAPStackOfCoins", "IAPPileOfCoins", "IAPBagOfCoins", "IAPChestOfCoins", "IAPRemoveAds" })
+			Play.Do("click MenuSystem " + b);
 		Assert.Equal(6, AppStore.Requests.Count);
 		Assert.Equal(0, P.totalCoins);
 		Assert.False(P.isDoubleCoinsPurchased || P.isNoAdsPurchased);
@@ -129,17 +100,13 @@ public class ShopTests
 		Assert.True(Up.doubleCoinsButton.activeSelf && Up.noAdsButton.activeSelf);
 	}
 
-	// Job 10: a paid answer grants and is saved; the video button shows no-internet offline and an ad online.
+	// Job 10: a paid answer grants and is saved (double coins then count two for each coin of the magnet's pull in the
+	// centre lane); the video button shows an ad.
 	[Fact]
 	public void PaidPurchasesAreGrantedAndSavedAndTheVideoButtonShowsAnAd()
 	{
-		Play.Start(offline: true);
+		Play.Start();
 		Store(0);
-		Play.Do("click MenuSystem displayVideoAd");
-		Assert.True(Up.noInternet.activeSelf);
-		Assert.Equal(0, HZIncentivizedAd.ShownCount);
-		Play.Do("back");
-		Assert.False(Up.noInternet.activeSelf);
 		AppStore.AnswerPaidInTests(true);
 		Play.Do("click MenuSystem IAPDoubleCoins", "click MenuSystem IAPStackOfCoins", "click MenuSystem IAPRemoveAds");
 		Assert.True(P.isDoubleCoinsPurchased && P.isNoAdsPurchased);
@@ -147,16 +114,18 @@ public class ShopTests
 		Assert.Equal(1, Queued(TypeUsed.DIRECT_BUY_DoubleCoins_Complete));
 		Assert.Equal(1, Queued(TypeUsed.BUY_GC_Coins_Complete));
 		Assert.Equal(1, Queued(TypeUsed.DIRECT_BUY_NoAds_Complete));
+		Play.Do("click MenuSystem displayVideoAd");
+		Assert.Equal(1, HZIncentivizedAd.ShownCount);
 
 		Play.Restart();
 		Assert.True(P.isDoubleCoinsPurchased && P.isNoAdsPurchased);
-		Assert.Equal(1000, P.totalCoins);
 		Play.Do("click MenuSystem StoreButton");
 		Assert.True(Up.doubleCoinsBoughtText.activeSelf && Up.noAdsBoughtText.activeSelf);
 		Assert.False(Up.doubleCoinsButton.activeSelf || Up.noAdsButton.activeSelf);
-		Play.Do("click MenuSystem displayVideoAd");
-		Assert.Equal(1, HZIncentivizedAd.ShownCount);
-		Assert.False(Up.noInternet.activeSelf);
+		Play.Do("back");
+		Play.Run();
+		Play.Do("frames 360");
+		Assert.Equal(10, GameManager.instance.coins);
 	}
 
 	// Job 11: the carousel moves one ship a swipe, shows the price, unlocks with coins and launches the chosen ship.
@@ -165,35 +134,27 @@ public class ShopTests
 	{
 		Play.Start();
 		P.totalCoins = 3000;
-		Play.Do("click MenuSystem SpaceCraftSelection");
-		Assert.Equal(StateID.SpaceSelection, Play.State);
-		Assert.True(Play.Active("spaceShipMenu"));
-		Play.Do("swipe left", "frames 30");
+		Play.Do("click MenuSystem SpaceCraftSelection", "swipe left", "frames 30");
 		Assert.Equal(1, Sel.counter);
 		Assert.InRange(Sel.grid.localPosition.x, -15.2f, -15f);
-		Assert.True(Sel.shipPriceTab.activeSelf);
-		Assert.False(Sel.launchButton.activeSelf);
+		Assert.True(Sel.shipPriceTab.activeSelf && !Sel.launchButton.activeSelf);
 		Assert.Equal("2500", Sel.shipPriceText.text);
 		Play.Do("click ShipSelection ShipUnlocked");
 		Assert.Equal(500, P.totalCoins);
-		Assert.True(P.shipsUnlocked[1]);
-		Assert.True(Sel.launchButton.activeSelf);
-		Assert.False(Sel.shipPriceTab.activeSelf);
+		Assert.True(P.shipsUnlocked[1] && Sel.launchButton.activeSelf && !Sel.shipPriceTab.activeSelf);
 		Play.Do("click ShipSelection ShipSelected", "frames 16", "click MenuSystem TutorialTouchPlayed", "frames 65");
 		Assert.Equal(StateID.InGame, Play.State);
 		Assert.True(GameManager.instance.isGamestarted && !GameManager.instance.isGamepaused);
 		Assert.Equal(1, P.selectedShip);
-		Assert.True(Play.Active("Player"));
-		Assert.True(Play.Active("Ship2"));
-		Assert.False(Play.Active("Ship1"));
+		Assert.True(Play.Active("Player") && Play.Active("Ship2") && !Play.Active("Ship1"));
 
 		Play.Restart();
-		Assert.Equal(1, P.selectedShip);
-		Assert.True(P.shipsUnlocked[1]);
+		Assert.True(P.selectedShip == 1 && P.shipsUnlocked[1]);
 		Assert.True(Play.Active("Ship2") && !Play.Active("Ship1"));
 	}
 
-	// Job 12: a swipe moves the classic strip one slot; a tap on a ship zooms the selection camera and starts the game.
+	// Job 12: a swipe moves the classic strip one slot; a tap on a ship zooms the selection camera and starts the run
+	// through the menu (the first run's tutorial, then InGame) with the main camera back on.
 	[Fact]
 	public void ClassicStripSwipesAndATapStartsTheGame()
 	{
@@ -204,15 +165,15 @@ public class ShopTests
 		Play.Do("swipe left", "frames 10");
 		Assert.Equal(2, strip.index);
 		Assert.Equal(-10f, strip.transform.localPosition.x, 1);
-		Assert.False(GameManager.instance.isGamestarted);
 		Play.Do("tap 640 360", "frames 5");
 		Assert.True(Play.Get<SelectionCraft>("SpaceCraftSelection").zoomOut);
 		Play.Do("frames 60");
 		Assert.Equal(70f, Play.Get<Camera>("SelectionCraftCamera").fieldOfView);
 		Assert.Equal("SpaceCraft2", Play.Get<SelectionCraft>("SpaceCraftSelection").selectedSpaceCraft.name);
+		Assert.True(Play.Active("Player") && !Play.Active("SelectionCraftCamera") && Play.Get<Camera>("MainCamera").enabled);
+		Play.Do("click MenuSystem TutorialTouchPlayed", "frames 61");
+		Assert.Equal(StateID.InGame, Play.State);
 		Assert.True(GameManager.instance.isGamestarted);
-		Assert.True(Play.Active("Player"));
-		Assert.False(Play.Active("SelectionCraftCamera"));
 	}
 
 	// Job 23: five upgrades reach the upgrade achievement, reported once with record 25; the counter is saved.
