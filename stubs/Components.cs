@@ -50,7 +50,6 @@ namespace UnityEngine
 		int[] tris = new int[0];
 		public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])(value ?? new Vector3[0]).Clone(); }
 		public int[] triangles { get => (int[])tris.Clone(); set => tris = (int[])(value ?? new int[0]).Clone(); }
-		public int vertexCount => verts.Length;
 		internal Mesh Instance() => new Mesh { name = name + " Instance", verts = verts, tris = tris };
 		public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices)
 		{
@@ -72,7 +71,6 @@ namespace UnityEngine
 	{
 		public Mesh mesh;
 		public Matrix4x4 transform;
-		public int subMeshIndex;
 	}
 
 	public class Material : Object
@@ -98,19 +96,17 @@ namespace UnityEngine
 	{
 		public readonly Dictionary<string, bool> Bools = new Dictionary<string, bool>();
 		public readonly Dictionary<string, int> Ints = new Dictionary<string, int>();
-		public readonly List<string> Triggers = new List<string>();
 		public void SetBool(string name, bool value) => Bools[name] = value;
 		public bool GetBool(string name) => Bools.TryGetValue(name, out var v) && v;
 		public void SetInteger(string name, int value) => Ints[name] = value;
 		public int GetInteger(string name) => Ints.TryGetValue(name, out var v) ? v : 0;
-		public void SetTrigger(string name) => Triggers.Add(name);
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public bool isPlaying { get; private set; }
 		public bool mute;
-		public float pitch = 1, volume = 1;
+		public float pitch = 1;
 		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
 	}
@@ -139,9 +135,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform => collider?.transform;
 	}
 
 	public static class Physics
@@ -159,7 +152,7 @@ namespace UnityEngine
 						if (c is Collider col && col.enabled && Enter(origin, d, col.Box(), out float t) && t <= maxDistance && t < best)
 						{
 							best = t;
-							hitInfo = new RaycastHit { collider = col, point = origin + d * t, distance = t };
+							hitInfo = new RaycastHit { collider = col };
 						}
 			return !float.IsPositiveInfinity(best);
 		}

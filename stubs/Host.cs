@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static int? MemoryMB;
 		public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 		public static readonly List<string> OpenedUrls = new List<string>(), Log = new List<string>(), Labels = new List<string>();
-		public static bool EchoLog;
 		static string dataPath;
 		public static string DataPath
 		{
@@ -38,7 +37,7 @@ namespace UnityEngine
 		internal static System.Random rng = new System.Random();
 		internal static string pendingLevel;
 		internal static Vector3 mousePos;
-		internal static bool mouseDown, mouseUp, mouseHeld;
+		internal static bool mouseDown, mouseUp;
 		internal static HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		static bool nextDown, nextUp;
 		static Vector3? nextPos;
@@ -85,7 +84,7 @@ namespace UnityEngine
 			ClearScene();
 			CurrentScene = null;
 			time = levelTime = 0; FrameCount = 0; timeScale = 1; quality = 0;
-			mouseDown = mouseUp = mouseHeld = nextDown = nextUp = false; nextPos = null; mousePos = Vector3.zero;
+			mouseDown = mouseUp = nextDown = nextUp = false; nextPos = null; mousePos = Vector3.zero;
 			keys.Clear(); nextKeys.Clear();
 			OpenedUrls.Clear(); Log.Clear(); Labels.Clear(); QuitRequested = false;
 			Social.ResetLocal();
@@ -100,8 +99,6 @@ namespace UnityEngine
 			time += dt; levelTime += dt; FrameCount++;
 			mouseDown = nextDown; mouseUp = nextUp;
 			if (nextPos.HasValue) mousePos = nextPos.Value;
-			if (nextDown) mouseHeld = true;
-			if (nextUp) mouseHeld = false;
 			keys = nextKeys; nextKeys = new HashSet<KeyCode>();
 			nextDown = nextUp = false; nextPos = null;
 
@@ -392,7 +389,6 @@ namespace UnityEngine
 		}
 
 		internal static void AddTimer(MonoBehaviour mb, string name, float delay) => timers.Add(new Timer { owner = mb, name = name, due = time + delay });
-		internal static void CancelTimers(MonoBehaviour mb) => timers.RemoveAll(t => ReferenceEquals(t.owner, mb));
 
 		static void RunTimers()
 		{

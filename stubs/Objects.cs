@@ -37,7 +37,6 @@ namespace UnityEngine
 		public override string name { get => go.name; set => go.name = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
 		public T GetComponentInParent<T>()
 		{
@@ -68,9 +67,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName) => EngineHost.StartRoutine(this, methodName, null);
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartRoutine(this, null, routine);
 		public void StopCoroutine(string methodName) => EngineHost.StopRoutines(this, methodName);
-		public void StopAllCoroutines() => EngineHost.StopRoutines(this, null);
 		public void Invoke(string methodName, float time) => EngineHost.AddTimer(this, methodName, time);
-		public void CancelInvoke() => EngineHost.CancelTimers(this);
 		public static void print(object message) => Debug.Log(message);
 	}
 
@@ -118,7 +115,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { foreach (var c in comps) if (c is T t) return t; return default; }
 		public T[] GetComponents<T>() => comps.OfType<T>().ToArray();
-		public T GetComponentInChildren<T>() { var all = GetComponentsInChildren<T>(); return all.Length > 0 ? all[0] : default; }
 		// Self and descendants, active objects only (Unity's default).
 		public T[] GetComponentsInChildren<T>()
 		{

@@ -10,7 +10,6 @@ namespace UnityEngine.SocialPlatforms
 	{
 		void Authenticate(Action<bool> callback);
 		bool authenticated { get; }
-		string userName { get; }
 		string id { get; }
 	}
 	public interface IScore
@@ -21,8 +20,6 @@ namespace UnityEngine.SocialPlatforms
 	}
 	public interface IAchievement
 	{
-		string id { get; set; }
-		double percentCompleted { get; set; }
 		bool completed { get; }
 	}
 	public interface ILeaderboard
@@ -40,7 +37,6 @@ namespace UnityEngine
 		class LocalUser : ILocalUser
 		{
 			public bool authenticated { get; set; }
-			public string userName => "Local User";
 			public string id => "0";
 			public void Authenticate(Action<bool> callback) { authenticated = true; callback?.Invoke(true); }
 		}
@@ -50,12 +46,6 @@ namespace UnityEngine
 			public long value { get; set; }
 			public string userID { get; set; }
 			public override string ToString() => "Value: '" + value + "' Category: '" + leaderboardID + "' PlayerID: '" + userID + "'";
-		}
-		class Achievement : IAchievement
-		{
-			public string id { get; set; }
-			public double percentCompleted { get; set; }
-			public bool completed => percentCompleted >= 100;
 		}
 		class Leaderboard : ILeaderboard
 		{
@@ -87,8 +77,6 @@ namespace UnityEngine
 			callback?.Invoke(true);
 		}
 		public static ILeaderboard CreateLeaderboard() => new Leaderboard();
-		public static void LoadAchievements(Action<IAchievement[]> callback) =>
-			callback?.Invoke(AchievementProgress.Select(kv => (IAchievement)new Achievement { id = kv.Key, percentCompleted = kv.Value }).ToArray());
 
 		public static void ResetLocal()
 		{

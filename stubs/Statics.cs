@@ -13,31 +13,27 @@ namespace UnityEngine
 	{
 		public static float time => (float)EngineHost.time;
 		public static float deltaTime => EngineHost.FrameStep * EngineHost.timeScale;
-		public static float unscaledDeltaTime => EngineHost.FrameStep;
 		public static float timeSinceLevelLoad => (float)EngineHost.levelTime;
 		public static float timeScale { get => EngineHost.timeScale; set => EngineHost.timeScale = Math.Max(0, value); }
-		public static int frameCount => EngineHost.FrameCount;
 	}
 
 	public static class Random
 	{
 		public static int Range(int min, int max) => max <= min ? min : EngineHost.rng.Next(min, max);
-		public static float Range(float min, float max) => min + (float)EngineHost.rng.NextDouble() * (max - min);
 		public static float value => (float)EngineHost.rng.NextDouble();
 	}
 
-	public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Input
 	{
 		public static Vector3 mousePosition => EngineHost.mousePos;
 		public static bool GetMouseButtonDown(int button) => button == 0 && EngineHost.mouseDown;
 		public static bool GetMouseButtonUp(int button) => button == 0 && EngineHost.mouseUp;
-		public static bool GetMouseButton(int button) => button == 0 && (EngineHost.mouseHeld || EngineHost.mouseDown);
 		public static bool GetKeyDown(KeyCode key) => EngineHost.keys.Contains(key);
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -58,14 +54,11 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Write(message);
-		public static void LogWarning(object message) => Write(message);
 		public static void LogError(object message) => Write(message);
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		static void Write(object message)
 		{
-			string s = message?.ToString() ?? "Null";
-			EngineHost.Log.Add(s);
-			if (EngineHost.EchoLog) Console.WriteLine(s);
+			EngineHost.Log.Add(message?.ToString() ?? "Null");
 		}
 	}
 
@@ -104,13 +97,8 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value) => Set(key, "int", value.ToString(CultureInfo.InvariantCulture));
 		public static int GetInt(string key, int defaultValue = 0) => Get(key, "int") is string s ? int.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
-		public static void SetFloat(string key, float value) => Set(key, "float", value.ToString("R", CultureInfo.InvariantCulture));
-		public static float GetFloat(string key, float defaultValue = 0) => Get(key, "float") is string s ? float.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
 		public static void SetString(string key, string value) => Set(key, "string", value ?? "");
 		public static string GetString(string key, string defaultValue = "") => Get(key, "string") ?? defaultValue;
-		public static bool HasKey(string key) => D.ContainsKey(key);
-		public static void DeleteKey(string key) => D.Remove(key);
-		public static void DeleteAll() => D.Clear();
 		public static void Save()
 		{
 			Directory.CreateDirectory(EngineHost.DataPath);

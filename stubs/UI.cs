@@ -13,7 +13,6 @@ namespace UnityEngine.UI
 
 	public class ScrollRect : Behaviour
 	{
-		public int StopMovementCount;
-		public void StopMovement() => StopMovementCount++;
+		public void StopMovement() { }
 	}
 }
