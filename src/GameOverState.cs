@@ -28,6 +28,7 @@ public class GameOverState : MenuState
 		scoreText.text = score.ToString();
 		highScoreText.text = Global.playerProfile.highScore.ToString();
 		iosGameCenter.instance.ReportScore(score, iosGameCenter.instance.leaderboardID);
+		Global.playerProfile.timeTakenGameOver = Time.time - Global.playerProfile.timeTakenGameQuit;
 		FlurryClass.setFlurryEvent(15);
 	}
 

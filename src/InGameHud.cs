@@ -205,12 +205,11 @@ public class InGameHud : MenuState
 	
 	public override void OnBack ()
 	{
-		enabled = false;
-		
-		// During a revive reset, Back only disables the overlay and does not open the pause menu.
+		// During a revive reset, Back is ignored and the revive goes on to the pause menu.
 		if(Global.playerProfile.isPlayerResetForRevive)
 			return;
 		
+		enabled = false;
 		PauseButton();
 	}
 	

@@ -165,8 +165,8 @@ public class RunTests
 	}
 
 	// Job 13: a crash with a resurrection bought opens Revive; its button uses it up, the ship moves back through its last
-	// waypoints, Pause resumes after 2 s shielded for 3; the next crash ends on the game-over screen with the score and the
-	// best score, reported to Game Center, record 15 queued.
+	// waypoints (back meanwhile is ignored), Pause resumes after 2 s shielded for 3; the next crash ends on the game-over
+	// screen with the score and the best score, reported to Game Center, record 15 queued with the run's seconds.
 	[Fact]
 	public void CrashRevivesOnceThenTheRunIsOver()
 	{
@@ -177,7 +177,7 @@ public class RunTests
 		Assert.Equal(StateID.Revive, Play.State);
 		Assert.True(Play.Active("Revive"));
 		float z = P.transform.position.z;
-		Play.Do("click MenuSystem ReviveButton");
+		Play.Do("click MenuSystem ReviveButton", "frames 20", "back");
 		Assert.False(Pr.isResurrectionActivated);
 		Play.Until(() => Play.State == StateID.Pause);
 		Assert.InRange(P.transform.position.z, z - 260, z - 180);
@@ -193,7 +193,7 @@ public class RunTests
 		Assert.Equal(G.score.ToString(), over.scoreText.text);
 		Assert.Equal(G.score.ToString(), over.highScoreText.text);
 		Assert.Equal(G.score, Social.ReportedScores[0].value);
-		Assert.StartsWith(TypeUsed.GAMEPLAY_Over, Global.flurryEventList[^1]);
+		Assert.StartsWith(TypeUsed.GAMEPLAY_Over + "," + (Time.time - Pr.timeTakenGameQuit) + ",", Global.flurryEventList[^1]);
 	}
 
 	// Rules: back on Revive gives up (game over); Retry starts a fresh run through Pause with the boosters offered;
