@@ -45,7 +45,7 @@ public class MainMenuState : MenuState
 	{
 		GameManager.instance.isGamestarted = true;
 		GameManager.instance.isGamepaused = false;
-		// PauseState.MainMenuButton turns this start time into the seconds played.
+		// PauseState.MainMenuButton and GameOverState turn this start time into the seconds played.
 		Global.playerProfile.timeTakenGameQuit = Time.time;
 		AudioManager.instance.StopMenuBgSound();
 		AudioManager.instance.PlayGameBgSound();
