@@ -17,14 +17,10 @@ public class AudioManager : MonoBehaviour
 
 	void Start()
 	{
-		// The saved settings apply from the start, before the Settings screen is first opened.
+		// The saved music setting applies from the start (SettingsState.Start applies the effects one).
 		if (!Global.playerProfile.isSoundOn)
 		{
 			SwitchOffBgs();
-		}
-		if (!Global.playerProfile.isSfxOn)
-		{
-			SwitchOffSfx();
 		}
 		PlayMenuBgSound();
 	}

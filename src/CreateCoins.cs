@@ -19,8 +19,7 @@ public class CreateCoins : MonoBehaviour
 	{
 		int lane = Random.Range (0, 3);
 		Vector3 resetPos = new Vector3 (0, 0, 0);
-		// An all-zero quaternion is not a unit rotation; it stands as written here.
-		Quaternion resetRot = new Quaternion (0, 0, 0, 0);
+		Quaternion resetRot = Quaternion.identity;
 		switch (lane) {
 		case 0:
 			for (int i=0; i<coinPositionsLeft.Length; i++) {

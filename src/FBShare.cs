@@ -64,8 +64,8 @@ public class FBShare : MonoBehaviour
 				OnLoggedIn ();
 				Global.playerProfile.isFbLoggedIn = true;
 			} else {
-				// Login runs asynchronously; LoginCallback shares once it succeeds, so the flag is
-				// cleared here until then.
+				// Login runs asynchronously; LoginCallback sets the flag and shares once it succeeds,
+				// so the flag is cleared here until then.
 				checkFBLogin ();
 				Global.playerProfile.isFbLoggedIn = false;
 				fBLogin.SetActive (false);
@@ -77,6 +77,9 @@ public class FBShare : MonoBehaviour
 	void LoginCallback (ILoginResult result)
 	{
 		if (FB.IsLoggedIn) {
+			Global.playerProfile.isFbLoggedIn = true;
+			fBLogin.SetActive (true);
+			fBLogOut.SetActive (false);
 			FB.ShareLink (
 				new System.Uri ("https://store.example/app/aero-drive"),
 				"Aero Drive",

@@ -25,10 +25,9 @@ public class PatternGeneration : MonoBehaviour
 	public Grid[] gridData=new Grid[10];
 	Vector3 resetPos=new Vector3(0,0,0);
 	/// <summary>
-	/// All four components are zero, so this is not Quaternion.identity; it is assigned as a local
-	/// rotation to every spawned object.
+	/// Assigned as the local rotation of every spawned object.
 	/// </summary>
-	Quaternion resetRot=new Quaternion(0,0,0,0);
+	Quaternion resetRot=Quaternion.identity;
 	void Awake()
 	{
 		if(instance == null)

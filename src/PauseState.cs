@@ -73,6 +73,8 @@ public class PauseState : MenuState {
 		// can show a tutorial over the resume animation.
 		if (Global.playerProfile.isRetryPressed)
 		{
+			// Cleared here, so the reset branch below does not resume a second time.
+			Global.playerProfile.isPlayerReset = false;
 			ResumeButton();
 		}
 			if (Global.playerProfile.isTouchOn && !Global.playerProfile.isTouchTutorialPlayed)
@@ -136,12 +138,13 @@ public class PauseState : MenuState {
 
 	public override void OnBack()
 	{
-		// Disables polling even when the early returns below leave the menu open.
-		enabled = false;
+		// A tutorial shown stays open and polled; otherwise polling stops, even while the resume
+		// animation below keeps the menu open.
 		if (touchTutorial.activeSelf || accTutorial.activeSelf)
 		{
 			return;
 		}
+		enabled = false;
 		// Blocks a second resume while StartGame's 2-second wait is running, which would otherwise
 		// start a second coroutine.
 		if (isResumeAnimPlaying)

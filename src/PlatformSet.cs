@@ -10,7 +10,7 @@ public class PlatformSet : MonoBehaviour
 
 	//Track private variable declarations
 	private Vector3 resetPos = new Vector3 (0, 0, 0);
-	private Quaternion resetRot = new Quaternion (0, 0, 0, 0);
+	private Quaternion resetRot = Quaternion.identity;
 	/// <summary>
 	/// Indices of active sets in activation order; the oldest is disabled once three are queued.
 	/// </summary>

@@ -20,9 +20,6 @@ public class SettingsState : MenuState
 	{
 		stateID = StateID.Settings;
 
-		// Starts disabled. OnEnter enables it and OnBack disables it again.
-		enabled = false;
-
 		// Loaded in Awake so the flags are set before Start and OnEnter read them.
 		Global.playerProfile.LoadSettings();
 	}
@@ -45,6 +42,9 @@ public class SettingsState : MenuState
             SFXToggleOff.SetActive(false);
             SFXToggleOn.SetActive(true);
         }
+
+        // Disabled once Start has run. OnEnter enables it and OnBack disables it again.
+        enabled = false;
     }
 
 	public override void OnEnter ()

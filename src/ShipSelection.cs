@@ -331,11 +331,12 @@ public class ShipSelection : MonoBehaviour
 	}
 
     /// <summary>
-    /// isPopUpActive is cleared by SpaceSelectionState, not here.
+    /// Also clears isPopUpActive, so swiping works again.
     /// </summary>
     public void ClosePopUp()
     {
         notEnoughCoinsPopUp.SetActive(false);
+        SpaceSelectionState.instance.isPopUpActive = false;
     }
 
 }

@@ -29,7 +29,7 @@ public class TargetPlayer : MonoBehaviour
 
         if (ChildPlayer.instance.isRightSwiped)
         {
-            if (Vector3.Distance(transform.localPosition, -ChildPlayer.instance.rightSwipeValue) > 0.1f)
+            if (Vector3.Distance(transform.localPosition, ChildPlayer.instance.rightSwipeValue) > 0.1f)
             {
                 // Only x changes. The current y and z carry over.
                 Vector3 newPos = new Vector3(ChildPlayer.instance.rightSwipeValue.x, transform.localPosition.y, transform.localPosition.z);
@@ -41,7 +41,7 @@ public class TargetPlayer : MonoBehaviour
         }
         else if (ChildPlayer.instance.isLeftSwiped)
         {
-            if (Vector3.Distance(transform.localPosition, -ChildPlayer.instance.leftSwipeValue) > 0.1f)
+            if (Vector3.Distance(transform.localPosition, ChildPlayer.instance.leftSwipeValue) > 0.1f)
             {
                 Vector3 newPos = new Vector3(ChildPlayer.instance.leftSwipeValue.x,
                     transform.localPosition.y, transform.localPosition.z);

@@ -22,7 +22,7 @@ public class TestState : MenuState
     /// </summary>
     public static bool isDeviceMemoryLess=false;
     Vector3 resetPos = new Vector3(0, 0, 0);
-    Quaternion resetRot = new Quaternion(0, 0, 0, 0);
+    Quaternion resetRot = Quaternion.identity;
 
     // Use this for initialization
     void Start()

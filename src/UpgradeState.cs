@@ -183,6 +183,9 @@ public class UpgradeState : MenuState
 			noAdsButton.SetActive(false);
 		}
 		
+		resurrectionButton.SetActive(!Global.playerProfile.isResurrectionActivated);
+		resurrectionActiveText.SetActive(Global.playerProfile.isResurrectionActivated);
+		
 		// Six in-app products, indexes 0..5 matching the proceedToPurchase calls below; the
 		// literal "null" marks a price not yet fetched, which keeps the label as it is.
 		for(int localized=0;localized<6;localized++)

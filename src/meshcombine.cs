@@ -30,8 +30,8 @@ public class meshcombine : MonoBehaviour {
 		MeshFilter[] meshFilters = GetComponentsInChildren<MeshFilter>();
 		// Each mesh goes only into the group of its renderer's first shared material.
 		foreach (MeshFilter meshFilter in meshFilters) {
-			// Filters with no mesh are skipped.
-			if (meshFilter.sharedMesh == null)
+			// Filters with no mesh, no renderer or an empty first material slot are skipped.
+			if (meshFilter.sharedMesh == null || meshFilter.GetComponent<Renderer>() == null || meshFilter.GetComponent<Renderer>().sharedMaterial == null)
 				continue;
 	
 			// Combine instance

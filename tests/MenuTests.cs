@@ -74,9 +74,8 @@ public class MenuTests
 		am = AudioManager.instance;
 		var pp = Global.playerProfile;
 		Assert.False(pp.isSoundOn || pp.isSfxOn || pp.isTouchOn);
-		Assert.True(am.menuMusic.mute && am.gameMusic.mute);
+		Assert.True(am.menuMusic.mute && am.gameMusic.mute && am.shieldSound.mute);
 		Play.Do("click MenuSystem SettingsButton");
-		Assert.True(am.shieldSound.mute);
 		Assert.True(Play.Active("SoundToggleOff") && Play.Active("SFXToggleOff") && Play.Active("ControlsTilt"));
 		Assert.Equal("Accelerometer", pp.controlType);
 		Play.Do("click MenuSystem SoundOnOff", "click MenuSystem SfxOnOff", "click MenuSystem TouchOn");

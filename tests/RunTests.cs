@@ -61,7 +61,7 @@ public class RunTests
 		AtSplitter(() => Play.Do("swipe right"));
 		Assert.True(Ps.isRightTrack);
 		Assert.Equal(10f, C.rightSwipeValue.x);
-		Assert.Equal(10f, X, 2);
+		Assert.Equal(10f, X, 0.1f);
 		F(20);
 		Assert.Equal("RightTrackPlatform0", P.currentPlatform.name);
 		Assert.True(P.transform.position.x > 5);
@@ -75,7 +75,7 @@ public class RunTests
 		Play.Start();
 		AtSplitter(() => Play.Do("swipe left"));
 		Assert.True(Ps.isLeftTrack);
-		Assert.Equal(-10f, X, 2);
+		Assert.Equal(-10f, X, 0.1f);
 		Play.Start();
 		AtSplitter(() => { });
 		Assert.Equal(Play.Object("CrashPoint").transform.position, P.target);
@@ -85,10 +85,11 @@ public class RunTests
 		Play.Buy("HeadStart");
 		AtSplitter(() => Play.Do("click MenuSystem EnableHeadStart"));
 		Assert.True(Ps.isLeftTrack);
-		Assert.Equal(-10f, X, 2);
+		Assert.Equal(-10f, X, 0.1f);
 	}
 
-	// Job 5: swipes change lane (left, then right back), TargetPlayer moves the ship and CameraTest follows; swipe up jumps and lands.
+	// Job 5: swipes change lane (left, then right back; right from the left lane after a platform end), TargetPlayer moves
+	// the ship and CameraTest follows; swipe up jumps and lands.
 	[Fact]
 	public void SwipesChangeLaneAndJump()
 	{
@@ -98,7 +99,7 @@ public class RunTests
 		var pivot = Play.Object("Pivot").transform;
 		Play.Do("swipe left", "frames 10");
 		Assert.Equal(MainPlayer.PlayerState.LEFT, P.playerState);
-		Assert.Equal(-5f, X, 2);
+		Assert.Equal(-5f, X, 0.1f);
 		Assert.Equal(X, rig.localPosition.x);
 		Play.Do("swipe right", "frames 10");
 		Assert.Equal(MainPlayer.PlayerState.CENTER, P.playerState);
@@ -108,6 +109,11 @@ public class RunTests
 		Assert.True(pivot.localPosition.y > 0);
 		F(20);
 		Assert.Equal(0f, pivot.localPosition.y);
+		// In the left lane past a platform end (lane state back to centre), a right swipe eases to the right lane at once.
+		Play.Do("swipe left");
+		Play.Until(() => P.playerState == MainPlayer.PlayerState.CENTER);
+		Play.Do("swipe right");
+		Assert.True(X > 0);
 	}
 
 	// Job 6: a head start bought is offered at a fresh run; used, it is spent, its effect and shield come on and the ship

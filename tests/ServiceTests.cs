@@ -285,7 +285,7 @@ public class ServiceTests
 		Assert.Contains("31", EngineHost.Labels);
 	}
 
-	[Fact] // 26: child meshes are merged per material into new children, the originals hidden
+	[Fact] // 26: child meshes are merged per material into new children, the originals hidden; those without one left out
 	public void MeshesCombinePerMaterial()
 	{
 		Play.Start();
@@ -296,5 +296,17 @@ public class ServiceTests
 		var v = made[0].GetComponent<MeshFilter>().sharedMesh.vertices;
 		Assert.Equal(6, v.Length);
 		Assert.True(v[4] == new Vector3(5, 0, 0));
+		// A child mesh with no renderer or an empty first material slot is left out; the others are still combined.
+		var box = new GameObject("MoreMeshes");
+		foreach (var mats in new[] { null, new Material[] { null }, new[] { new Material("Hull") } })
+		{
+			var part = new GameObject("Part");
+			part.transform.parent = box.transform;
+			part.AddComponent<MeshFilter>().sharedMesh = Play.Get<MeshFilter>("Mesh1").sharedMesh;
+			if (mats != null) part.AddComponent<MeshRenderer>().sharedMaterials = mats;
+		}
+		box.AddComponent<meshcombine>();
+		Play.Do("frames 1");
+		Assert.Single(box.transform.Cast<Transform>(), t => t.name == "Combined mesh");
 	}
 }

@@ -34,6 +34,7 @@ public class ShopTests
 		Assert.Equal((1750, 0, 1, 1, true), (P.totalCoins, P.shieldCounter, P.headStartCounter, P.megaStartCounter, P.isResurrectionActivated));
 		Assert.Equal("500", Up.shieldCoins.text);
 		Assert.True(Up.shieldLevel[0].activeSelf);
+		Assert.True(Up.resurrectionActiveText.activeSelf && !Up.resurrectionButton.activeSelf);
 	}
 
 	// Rules: the first price at counter -1, maxed at the last level, a press at the top level does not raise the counter
@@ -128,7 +129,8 @@ public class ShopTests
 		Assert.Equal(10, GameManager.instance.coins);
 	}
 
-	// Job 11: the carousel moves one ship a swipe, shows the price, unlocks with coins and launches the chosen ship.
+	// Job 11: the carousel moves one ship a swipe, shows the price, unlocks with coins (too few: the pop-up) and launches
+	// the chosen ship.
 	[Fact]
 	public void CarouselUnlocksAndLaunchesAShip()
 	{
@@ -142,6 +144,10 @@ public class ShopTests
 		Play.Do("click ShipSelection ShipUnlocked");
 		Assert.Equal(500, P.totalCoins);
 		Assert.True(P.shipsUnlocked[1] && Sel.launchButton.activeSelf && !Sel.shipPriceTab.activeSelf);
+		// Too few coins for the next ship: its pop-up, closed by its own button, leaves swiping working.
+		Play.Do("swipe left", "frames 30", "click ShipSelection ShipUnlocked", "click ShipSelection ClosePopUp");
+		Play.Do("swipe right", "frames 30");
+		Assert.Equal(1, Sel.counter);
 		Play.Do("click ShipSelection ShipSelected", "frames 16", "click MenuSystem TutorialTouchPlayed", "frames 65");
 		Assert.Equal(StateID.InGame, Play.State);
 		Assert.True(GameManager.instance.isGamestarted && !GameManager.instance.isGamepaused);
