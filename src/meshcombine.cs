@@ -31,7 +31,8 @@ public class meshcombine : MonoBehaviour {
 		// Each mesh goes only into the group of its renderer's first shared material.
 		foreach (MeshFilter meshFilter in meshFilters) {
 			// Filters with no mesh, no renderer or an empty first material slot are skipped.
-			if (meshFilter.sharedMesh == null || meshFilter.GetComponent<Renderer>() == null || meshFilter.GetComponent<Renderer>().sharedMaterial == null)
+			Renderer filterRenderer = meshFilter.GetComponent<Renderer>();
+			if (meshFilter.sharedMesh == null || filterRenderer == null || filterRenderer.sharedMaterial == null)
 				continue;
 	
 			// Combine instance
@@ -43,10 +44,10 @@ public class meshcombine : MonoBehaviour {
 			combineInstance.transform = myTransform * meshFilter.transform.localToWorldMatrix;
 			
 			//Add to correct data type
-			combineInstanceArrays[meshFilter.GetComponent<Renderer>().sharedMaterial].Add(combineInstance);
+			combineInstanceArrays[filterRenderer.sharedMaterial].Add(combineInstance);
 			
 			//Disable object
-			meshFilter.GetComponent<Renderer>().enabled = false;
+			filterRenderer.enabled = false;
 		}
 		
 		//Finally build object
