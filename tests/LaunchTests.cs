@@ -5,7 +5,7 @@ using Xunit;
 
 public class LaunchTests
 {
-	[Fact] // Job 1: splash, then fade, then the game scene with the main menu
+	[Fact] // Splash, then fade, then the game scene with the main menu
 	public void SplashThenFadeThenGameSceneWithTheMainMenu()
 	{
 		Launcher.Start(dataPath: Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));

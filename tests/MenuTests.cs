@@ -4,7 +4,7 @@ using Xunit;
 
 public class MenuTests
 {
-	[Fact] // Job 2: main-menu buttons open their screens, back returns, Exit: No returns, Yes flushes analytics and quits
+	[Fact] // Main-menu buttons open their screens, back returns, Exit: No returns, Yes flushes analytics and quits
 	public void MainMenuButtonsBackAndExit()
 	{
 		Play.Start(reminder: "3");
@@ -34,7 +34,7 @@ public class MenuTests
 		Assert.True(EngineHost.QuitRequested);
 	}
 
-	[Fact] // Job 7: the pause button and focus loss open Pause; resume after 2 s; Settings and Store opened from Pause return to
+	[Fact] // The pause button and focus loss open Pause; resume after 2 s; Settings and Store opened from Pause return to
 	       // it (close or back); Home, then the main menu's Settings closes to the main menu and Play starts a fresh run
 	public void PauseResumeSubScreensAndHome()
 	{
@@ -61,7 +61,7 @@ public class MenuTests
 		Assert.InRange(ChildPlayer.instance.transform.position.z, 180f, 185f);
 	}
 
-	[Fact] // Job 8: sound, effects and controls toggle, mute the AudioSources, are saved and loaded at the next start
+	[Fact] // Sound, effects and controls toggle, mute the AudioSources, are saved and loaded at the next start
 	public void SettingsToggleSaveAndLoad()
 	{
 		Play.Start();

@@ -25,7 +25,7 @@ public class RunTests
 		F(95);
 	}
 
-	// Job 3: the first touch run waits on the tutorial, flies on, places Set8, speeds up per platform, counts the coins
+	// The first touch run waits on the tutorial, flies on, places Set8, speeds up per platform, counts the coins
 	// flown through (doubled by the start set's 2x on the right lane), scores distance / 10 and ends at an obstacle.
 	[Fact]
 	public void RunShowsTutorialThenFliesCountsCoinsAndEndsAtAnObstacle()
@@ -53,7 +53,7 @@ public class RunTests
 		Assert.Equal(StateID.GameOver, Play.State);
 	}
 
-	// Job 4: the right lane at the splitter takes the right branch (rightSwipeValue x 10, the ship moves there).
+	// The right lane at the splitter takes the right branch (rightSwipeValue x 10, the ship moves there).
 	[Fact]
 	public void SplitterRightLaneTakesTheRightBranch()
 	{
@@ -88,7 +88,7 @@ public class RunTests
 		Assert.Equal(-10f, X, 0.1f);
 	}
 
-	// Job 5: swipes change lane (left, then right back; right from the left lane after a platform end), TargetPlayer moves
+	// Swipes change lane (left, then right back; right from the left lane after a platform end), TargetPlayer moves
 	// the ship and CameraTest follows; swipe up jumps and lands.
 	[Fact]
 	public void SwipesChangeLaneAndJump()
@@ -116,7 +116,7 @@ public class RunTests
 		Assert.True(X > 0);
 	}
 
-	// Job 6: a head start bought is offered at a fresh run; used, it is spent, its effect and shield come on and the ship
+	// A head start bought is offered at a fresh run; used, it is spent, its effect and shield come on and the ship
 	// gains 10 a platform; after Home the next run has none of it.
 	[Fact]
 	public void HeadStartIsOfferedSpentSpeedsTheShipAndIsGoneNextRun()
@@ -170,7 +170,7 @@ public class RunTests
 		}
 	}
 
-	// Job 13: a crash with a resurrection bought opens Revive; its button uses it up, the ship moves back through its last
+	// A crash with a resurrection bought opens Revive; its button uses it up, the ship moves back through its last
 	// waypoints (back meanwhile is ignored), Pause resumes after 2 s shielded for 3; the next crash ends on the game-over
 	// screen with the score and the best score, reported to Game Center, record 15 queued with the run's seconds.
 	[Fact]

@@ -10,7 +10,7 @@ public class ServiceTests
 	static Transform T(string path) => Play.Object(path.Split('/')[0]).transform.Find(string.Join("/", path.Split('/').Skip(1)));
 	static string LastRecord => Global.flurryEventList.LastOrDefault() ?? "";
 
-	[Fact] // 14: blockers set their flags when the ship comes near, BM1/BM4 freeze in pause; BlockMovement swings
+	[Fact] // Blockers set their flags when the ship comes near, BM1/BM4 freeze in pause; BlockMovement swings
 	public void BlockersAnimateNearTheShipAndFreezeInPause()
 	{
 		Play.Start();
@@ -31,7 +31,7 @@ public class ServiceTests
 		Assert.True(A(0).enabled && A(3).enabled);
 	}
 
-	[Fact] // 15: the ship picks up the magnet on its lane; the next lane's coins are pulled to it and counted
+	[Fact] // The ship picks up the magnet on its lane; the next lane's coins are pulled to it and counted
 	public void MagnetPickedUpPullsCoinsToTheShip()
 	{
 		Play.Start();
@@ -99,7 +99,7 @@ public class ServiceTests
 		Assert.True(Player1.instance == null);
 	}
 
-	[Fact] // 16: pooled platforms chain end to end; past four the oldest is freed with its grid slots
+	[Fact] // Pooled platforms chain end to end; past four the oldest is freed with its grid slots
 	public void PlatformPoolChainsAndFreesTheOldestWithItsGrid()
 	{
 		Play.Start();
@@ -139,7 +139,7 @@ public class ServiceTests
 		Assert.Null(CoinManager.instance.GetCoins(12)[11]);
 	}
 
-	[Fact] // 17: PTest trails behind and above; FollowTarget damping grows with speed; MoveTest slides on its swipe flags
+	[Fact] // PTest trails behind and above; FollowTarget damping grows with speed; MoveTest slides on its swipe flags
 	public void CamerasFollowAndMoveTestSlides()
 	{
 		Play.Start();
@@ -168,7 +168,7 @@ public class ServiceTests
 		Assert.Equal(0, m.animator.GetInteger("Direction"));
 	}
 
-	[Fact] // 18: a shield upgrade queues an eight-field record; app pause delivers it with seven parameters
+	[Fact] // A shield upgrade queues an eight-field record; app pause delivers it with seven parameters
 	public void AnalyticsRecordsAreDeliveredOnAppPause()
 	{
 		Play.Start();
@@ -183,7 +183,7 @@ public class ServiceTests
 		Assert.Empty(Global.flurryEventList);
 	}
 
-	[Fact] // 19: opened from reminder 2, its coins are added and record 30 queued once a start, also after Home; each start
+	[Fact] // Opened from reminder 2, its coins are added and record 30 queued once a start, also after Home; each start
 	       // schedules the five alarms again
 	public void ReminderGrantsCoinsOnceAStartAndAlarmsAreRescheduled()
 	{
@@ -203,7 +203,7 @@ public class ServiceTests
 		Assert.Equal(30, Global.playerProfile.totalCoins);
 	}
 
-	[Fact] // 20: rate opens the store and queues 27; like, feedback and share
+	[Fact] // Rate opens the store and queues 27; like, feedback and share
 	public void RateLikeFeedbackAndShare()
 	{
 		Play.Start();
@@ -219,7 +219,7 @@ public class ServiceTests
 		Assert.EndsWith("splash.png", it.Extras["android.intent.extra.STREAM"].ToString());
 	}
 
-	[Fact] // 21: the SDK is initialised and activated; a post logs in and shares, a second post shares as logged in
+	[Fact] // The SDK is initialised and activated; a post logs in and shares, a second post shares as logged in
 	public void FacebookPostLogsInAndShares()
 	{
 		Play.Start();
@@ -233,7 +233,7 @@ public class ServiceTests
 		Assert.StartsWith("FB Share", LastRecord);
 	}
 
-	[Fact] // 22: log in when online, the leaderboard loads, the two UIs open
+	[Fact] // Log in when online, the leaderboard loads, the two UIs open
 	public void GameCenterLogsInLoadsTheLeaderboardAndShowsItsUIs()
 	{
 		Play.Start();
@@ -257,7 +257,7 @@ public class ServiceTests
 		Assert.Equal(n, Global.flurryEventList.Count);
 	}
 
-	[Fact] // 24: memory decides the device label, the quality level and the side scenery
+	[Fact] // Memory decides the device label, the quality level and the side scenery
 	public void DeviceMemoryDecidesQualityAndScenery()
 	{
 		try
@@ -276,7 +276,7 @@ public class ServiceTests
 		finally { EngineHost.MemoryMB = null; }
 	}
 
-	[Fact] // 25: the frame count of each second is drawn as a label
+	[Fact] // The frame count of each second is drawn as a label
 	public void FpsLabelShowsFramesPerSecond()
 	{
 		Play.Start();
@@ -285,7 +285,7 @@ public class ServiceTests
 		Assert.Contains("31", EngineHost.Labels);
 	}
 
-	[Fact] // 26: child meshes are merged per material into new children, the originals hidden; those without one left out
+	[Fact] // Child meshes are merged per material into new children, the originals hidden; those without one left out
 	public void MeshesCombinePerMaterial()
 	{
 		Play.Start();

@@ -15,7 +15,7 @@ public class ShopTests
 		Play.Do("click MenuSystem StoreButton");
 	}
 
-	// Job 9: a level, boosters and the resurrection bought with coins, shown, and loaded on the next start.
+	// A level, boosters and the resurrection bought with coins, shown, and loaded on the next start.
 	[Fact]
 	public void ShopBuysLevelsBoostersAndResurrectionAndLoadsThemOnRestart()
 	{
@@ -101,7 +101,7 @@ public class ShopTests
 		Assert.True(Up.doubleCoinsButton.activeSelf && Up.noAdsButton.activeSelf);
 	}
 
-	// Job 10: a paid answer grants and is saved (double coins then count two for each coin of the magnet's pull in the
+	// A paid answer grants and is saved (double coins then count two for each coin of the magnet's pull in the
 	// centre lane); the video button shows an ad.
 	[Fact]
 	public void PaidPurchasesAreGrantedAndSavedAndTheVideoButtonShowsAnAd()
@@ -129,7 +129,7 @@ public class ShopTests
 		Assert.Equal(10, GameManager.instance.coins);
 	}
 
-	// Job 11: the carousel moves one ship a swipe, shows the price, unlocks with coins (too few: the pop-up) and launches
+	// The carousel moves one ship a swipe, shows the price, unlocks with coins (too few: the pop-up) and launches
 	// the chosen ship.
 	[Fact]
 	public void CarouselUnlocksAndLaunchesAShip()
@@ -159,7 +159,7 @@ public class ShopTests
 		Assert.True(Play.Active("Ship2") && !Play.Active("Ship1"));
 	}
 
-	// Job 12: a swipe moves the classic strip one slot; a tap on a ship zooms the selection camera and starts the run
+	// A swipe moves the classic strip one slot; a tap on a ship zooms the selection camera and starts the run
 	// through the menu (the first run's tutorial, then InGame) with the main camera back on.
 	[Fact]
 	public void ClassicStripSwipesAndATapStartsTheGame()
@@ -182,7 +182,7 @@ public class ShopTests
 		Assert.True(GameManager.instance.isGamestarted);
 	}
 
-	// Job 23: five upgrades reach the upgrade achievement, reported once with record 25; the counter is saved.
+	// Five upgrades reach the upgrade achievement, reported once with record 25; the counter is saved.
 	[Fact]
 	public void FiveUpgradesCompleteTheAchievementOnce()
 	{
