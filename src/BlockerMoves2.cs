@@ -20,7 +20,7 @@ public class BlockerMoves2 : MonoBehaviour
         {
             return;
         }
-        if (Vector3.Distance(base.transform.position, MainPlayer.instance.transform.position) <= distance)
+        if (Vector3.Distance(transform.position, MainPlayer.instance.transform.position) <= distance)
         {
             if (isLeft)
             {
@@ -29,11 +29,11 @@ public class BlockerMoves2 : MonoBehaviour
                 {
                     // Only objects named exactly DynamicSet4 or Baricade play a sound; other names
                     // only animate.
-                    if (base.transform.name == "DynamicSet4" && !isPlayed)
+                    if (transform.name == "DynamicSet4" && !isPlayed)
                     {
                         StartCoroutine("DelaySound");
                     }
-                    else if (base.transform.name == "Baricade" && !isPlayed)
+                    else if (transform.name == "Baricade" && !isPlayed)
                     {
                         audio.Play();
                         isPlayed = true;
@@ -45,11 +45,11 @@ public class BlockerMoves2 : MonoBehaviour
                 animator.SetBool("isRight", true);
                 if (Global.playerProfile.isSfxOn)
                 {
-                    if (base.transform.name == "DynamicSet4" && !isPlayed)
+                    if (transform.name == "DynamicSet4" && !isPlayed)
                     {
                         StartCoroutine("DelaySound");
                     }
-                    else if (base.transform.name == "Baricade" && !isPlayed)
+                    else if (transform.name == "Baricade" && !isPlayed)
                     {
                         audio.Play();
                         isPlayed = true;

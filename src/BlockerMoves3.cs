@@ -33,7 +33,7 @@ public class BlockerMoves3 : MonoBehaviour
         {
             return;
         }
-        if (Vector3.Distance(base.transform.position, MainPlayer.instance.transform.position) <= distance)
+        if (Vector3.Distance(transform.position, MainPlayer.instance.transform.position) <= distance)
         {
             if (isLeftToRight)
             {
@@ -44,7 +44,7 @@ public class BlockerMoves3 : MonoBehaviour
                 rightAnimator.SetBool("isRight", true);
             }
         }
-        else if (Vector3.Distance(base.transform.position, MainPlayer.instance.transform.position) > distance + 200f)
+        else if (Vector3.Distance(transform.position, MainPlayer.instance.transform.position) > distance + 200f)
         {
             leftAnimator.SetBool("isLeft", false);
             rightAnimator.SetBool("isRight", false);

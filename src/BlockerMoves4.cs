@@ -25,7 +25,7 @@ public class BlockerMoves4 : MonoBehaviour
         {
             animator.enabled = true;
         }
-        if (Vector3.Distance(base.transform.position, MainPlayer.instance.transform.position) <= distance)
+        if (Vector3.Distance(transform.position, MainPlayer.instance.transform.position) <= distance)
         {
             // Only the first set flag is used when several are true.
             if (isForward)

@@ -17,7 +17,7 @@ public class BlockerMoves5 : MonoBehaviour
         {
             return;
         }
-        if (Vector3.Distance(base.transform.position, MainPlayer.instance.transform.position) <= distance)
+        if (Vector3.Distance(transform.position, MainPlayer.instance.transform.position) <= distance)
         {
             if (isUp)
             {

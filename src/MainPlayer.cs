@@ -63,8 +63,8 @@ public class MainPlayer : MonoBehaviour
     private void Start()
     {
         playerState = PlayerState.CENTER;
-        Global.playerProfile.playerStartingPosition = base.transform.position;
-        Global.playerProfile.playerStartingRotation = base.transform.rotation;
+        Global.playerProfile.playerStartingPosition = transform.position;
+        Global.playerProfile.playerStartingRotation = transform.rotation;
     }
 
     private void Update()
@@ -75,17 +75,17 @@ public class MainPlayer : MonoBehaviour
             PlayerMoveToTarget();
             // Score grows with distance travelled: at speed 100 it gains 10 points per second.
             score += playerCurrentSpeed * Time.deltaTime / 10f;
-            int num = (int)score;
-            GameManager.instance.score = num;
-            Global.achievements.scoreAchievement1(num);
+            int wholeScore = (int)score;
+            GameManager.instance.score = wholeScore;
+            Global.achievements.scoreAchievement1(wholeScore);
         }
         else if (Global.playerProfile.isPlayerResetForRevive)
         {
             // While reviving, the ship moves back at a fixed 100 units per second regardless of
             // its current speed.
-            if (Vector3.Distance(base.transform.position, target) > 0.1f)
+            if (Vector3.Distance(transform.position, target) > 0.1f)
             {
-                base.transform.position = Vector3.MoveTowards(base.transform.position, target, 100f * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, target, 100f * Time.deltaTime);
             }
             else
             {
@@ -150,11 +150,11 @@ public class MainPlayer : MonoBehaviour
 
     public void SetWaypoints()
     {
-        WaypointManager component = currentPlatform.GetComponent<WaypointManager>();
-        waypointsCenter = new GameObject[component.waypoints.Length];
-        for (int i = 0; i < component.waypoints.Length; i++)
+        WaypointManager waypointManager = currentPlatform.GetComponent<WaypointManager>();
+        waypointsCenter = new GameObject[waypointManager.waypoints.Length];
+        for (int i = 0; i < waypointManager.waypoints.Length; i++)
         {
-            waypointsCenter[i] = component.waypoints[i];
+            waypointsCenter[i] = waypointManager.waypoints[i];
         }
         // Starts on the first waypoint but leaves targetCounter unchanged; callers reset it
         // (CheckForWaypointEnd sets it to 0 first).
@@ -165,21 +165,21 @@ public class MainPlayer : MonoBehaviour
     {
         // Input stays off until a revive re-enables it.
         GameManager.instance.isInputOff = true;
-        WaypointManager component = currentPlatform.GetComponent<WaypointManager>();
+        WaypointManager waypointManager = currentPlatform.GetComponent<WaypointManager>();
         if (playerState == PlayerState.LEFT)
         {
-            waypointsCenter = new GameObject[component.leftWaypoints.Length];
+            waypointsCenter = new GameObject[waypointManager.leftWaypoints.Length];
             for (int i = 0; i < waypointsCenter.Length; i++)
             {
-                waypointsCenter[i] = component.leftWaypoints[i];
+                waypointsCenter[i] = waypointManager.leftWaypoints[i];
             }
         }
         else if (playerState == PlayerState.RIGHT)
         {
-            waypointsCenter = new GameObject[component.rightWaypoints.Length];
+            waypointsCenter = new GameObject[waypointManager.rightWaypoints.Length];
             for (int j = 0; j < waypointsCenter.Length; j++)
             {
-                waypointsCenter[j] = component.rightWaypoints[j];
+                waypointsCenter[j] = waypointManager.rightWaypoints[j];
             }
         }
         else
@@ -193,11 +193,11 @@ public class MainPlayer : MonoBehaviour
 
     public void SetFirstTimeTarget()
     {
-        WaypointManager component = currentPlatform.GetComponent<WaypointManager>();
-        waypointsCenter = new GameObject[component.waypoints.Length];
-        for (int i = 0; i < component.waypoints.Length; i++)
+        WaypointManager waypointManager = currentPlatform.GetComponent<WaypointManager>();
+        waypointsCenter = new GameObject[waypointManager.waypoints.Length];
+        for (int i = 0; i < waypointManager.waypoints.Length; i++)
         {
-            waypointsCenter[i] = component.waypoints[i];
+            waypointsCenter[i] = waypointManager.waypoints[i];
         }
         // First target skips ahead to waypoint 10, so the platform must have at least 11
         // waypoints.
@@ -210,15 +210,15 @@ public class MainPlayer : MonoBehaviour
     {
         // Only speed increases widen turn rate, lookahead and camera effects; a drop just updates
         // the stored speed.
-        float num = playerCurrentSpeed - playerPrevSpeed;
-        if (num > 0f)
+        float speedGain = playerCurrentSpeed - playerPrevSpeed;
+        if (speedGain > 0f)
         {
-            playerRotationSpeed += num * playerRotationOffset;
+            playerRotationSpeed += speedGain * playerRotationOffset;
             // Lookahead grows by a tenth of the speed gain: +0.5 speed gives +0.05 to the 8 unit
             // switch distance.
-            playerToTargetDistance += num * playerToTargetOffset;
-            FollowTarget.instance.ChangeOffsetValues(num);
-            FollowTarget.instance.ChangeMotionBlurValues(num);
+            playerToTargetDistance += speedGain * playerToTargetOffset;
+            FollowTarget.instance.ChangeOffsetValues(speedGain);
+            FollowTarget.instance.ChangeMotionBlurValues(speedGain);
         }
         playerPrevSpeed = playerCurrentSpeed;
     }
@@ -227,22 +227,22 @@ public class MainPlayer : MonoBehaviour
     {
         // The target is switched while still playerToTargetDistance away, so the ship never has to
         // reach a waypoint exactly.
-        if (Vector3.Distance(base.transform.position, target) < playerToTargetDistance)
+        if (Vector3.Distance(transform.position, target) < playerToTargetDistance)
         {
             FindPlayerTarget();
             CheckForWaypointEnd();
         }
-        Vector3 vector = Vector3.Normalize(target - base.transform.position);
+        Vector3 direction = Vector3.Normalize(target - transform.position);
         // Skipped when already on the target, where the direction would be zero.
-        if (vector != Vector3.zero)
+        if (direction != Vector3.zero)
         {
-            base.transform.forward = Vector3.Lerp(base.transform.forward, vector, Time.deltaTime * 10f);
+            transform.forward = Vector3.Lerp(transform.forward, direction, Time.deltaTime * 10f);
         }
     }
 
     private void PlayerMoveToTarget()
     {
-        base.transform.position = Vector3.MoveTowards(base.transform.position, target, playerCurrentSpeed * Time.deltaTime);
+        transform.position = Vector3.MoveTowards(transform.position, target, playerCurrentSpeed * Time.deltaTime);
     }
 
     private void FindPlayerTarget()
