@@ -34,7 +34,7 @@ public class SelectionCraft : MonoBehaviour
     Quaternion moveFrontQ = new Quaternion();
 
     private float CurrTime;
-    float TimeDeley = 1f;
+    float TimeDelay = 1f;
 
     // Use this for initialization
     void Start()
@@ -78,10 +78,10 @@ public class SelectionCraft : MonoBehaviour
             }
             else
             {
-                // The game only starts after the front turn has finished and TimeDeley has passed.
+                // The game only starts after the front turn has finished and TimeDelay has passed.
                 if (!rotateobj)
                 {
-                    if (CurrTime + TimeDeley < Time.time)
+                    if (CurrTime + TimeDelay < Time.time)
                     {
                         HideScrollView();
                         zoomOut = false;

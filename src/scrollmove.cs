@@ -22,7 +22,7 @@ public class scrollmove : MonoBehaviour
 
     public float startX;
     public float endX;
-    float temp;
+    float offset;
     int speed;
 
     /// <summary>
@@ -42,7 +42,7 @@ public class scrollmove : MonoBehaviour
     {
         ChildCount = transform.childCount;
         endX = startX;
-        temp = 0;
+        offset = 0;
         if (instance == null)
         {
             instance = this;
@@ -57,12 +57,12 @@ public class scrollmove : MonoBehaviour
         {
             // Moves one pixel per frame until the stored offset reaches endX; the localPosition.x
             // check stops the strip from going past the first item.
-            if (startX + temp < endX)
+            if (startX + offset < endX)
             {
                 if (transform.localPosition.x < 1)
                 {
                     transform.localPosition = new Vector3(transform.localPosition.x + speed * Movebypixel, 0, 0);
-                    temp += speed * Movebypixel;
+                    offset += speed * Movebypixel;
                     // transitScroll false blocks a new slide target until this movement finishes.
                     transitScroll = false;
                 }
@@ -85,10 +85,10 @@ public class scrollmove : MonoBehaviour
         }
         if (leftClick)
         {
-            if (startX + temp > endX)
+            if (startX + offset > endX)
             {
                 transform.localPosition = new Vector3(transform.localPosition.x - speed * Movebypixel, 0, 0);
-                temp -= speed * Movebypixel;
+                offset -= speed * Movebypixel;
                 transitScroll = false;
             }
             else
@@ -116,8 +116,8 @@ public class scrollmove : MonoBehaviour
             if (FirstPressPos != SecondPressPos)
             {
                 // Pixels between press and release; SwipeSpeed is pixels per second.
-                swipedist = (float)Vector2.Distance(FirstPressPos, SecondPressPos);
-                SwipeSpeed = (double)(swipedist / TotalSwipeTime);
+                swipedist = Vector2.Distance(FirstPressPos, SecondPressPos);
+                SwipeSpeed = swipedist / TotalSwipeTime;
                 if (SecondPressPos.x < FirstPressPos.x)
                 {
                     LeftSwipeOn = true;
@@ -130,7 +130,7 @@ public class scrollmove : MonoBehaviour
         }
         // Every speed band does the same one-item slide; the band limits themselves are exclusive,
         // so exactly 2000, 4000 or 5000 triggers nothing.
-        if (SwipeSpeed > (double)0 && SwipeSpeed < (double)2000)
+        if (SwipeSpeed > 0 && SwipeSpeed < 2000)
         {
             //swipe  left  
             if (LeftSwipeOn)
@@ -148,7 +148,7 @@ public class scrollmove : MonoBehaviour
                 rightSlide();
             }
         }
-        if (SwipeSpeed > (double)2000 && SwipeSpeed < (double)4000)
+        if (SwipeSpeed > 2000 && SwipeSpeed < 4000)
         {
             //swipe  left  
             if (LeftSwipeOn)
@@ -166,7 +166,7 @@ public class scrollmove : MonoBehaviour
                 rightSlide();
             }
         }
-        if (SwipeSpeed > (double)4000 && SwipeSpeed < (double)5000)
+        if (SwipeSpeed > 4000 && SwipeSpeed < 5000)
         {
             //swipe  left  
             if (LeftSwipeOn)
@@ -184,7 +184,7 @@ public class scrollmove : MonoBehaviour
                 rightSlide();
             }
         }
-        if (SwipeSpeed > (double)5000)
+        if (SwipeSpeed > 5000)
         {
             //swipe  left  
             if (LeftSwipeOn)
@@ -226,8 +226,8 @@ public void leftSlide()
             leftClick = true;
             if (transitScroll)
             {
-                startX += temp;
-                temp = 0;
+                startX += offset;
+                offset = 0;
                 // Target is one child width further left, e.g. x 0 and width 450 gives -450.
                 endX = transform.localPosition.x - speed * ChildWidth;
                 index += speed;
@@ -243,8 +243,8 @@ public void rightSlide()
             rightClick = true;
             if (transitScroll)
             {
-                startX += temp;
-                temp = 0;
+                startX += offset;
+                offset = 0;
                 endX = transform.localPosition.x + speed * ChildWidth;
 
 
