@@ -97,6 +97,4 @@ public class AlarmManagerScript : MonoBehaviour {
 		nativeObj.CallStatic("cancelNotification");
 
 	}
-
-	static Dictionary<string, int> gh;
 }

@@ -21,8 +21,8 @@ public class CoinGeneration : MonoBehaviour {
 
         // Random.Range with int bounds excludes the upper bound, so this picks lane 0, 1 or 2
         // only.
-        int gneratePositon = Random.Range(0, 3);
-		switch(gneratePositon)
+        int lane = Random.Range(0, 3);
+		switch(lane)
 		{
 		case 0:
               // Coins start at the lane's second waypoint and run toward the third, so each lane
@@ -49,8 +49,7 @@ public class CoinGeneration : MonoBehaviour {
         // Upper bound excluded, so the obstacle never lands on the first or last center waypoint;
         // needs at least three center waypoints.
         int centerPositionValue = Random.Range(1, centerWaypoints.Length - 1);
-        Vector3 obsctaclePos = new Vector3(centerWaypoints[centerPositionValue].transform.position.x, centerWaypoints[centerPositionValue].transform.position.y - 0.2f, centerWaypoints[centerPositionValue].transform.position.z);
-        GameObject g=Instantiate(obstacles[obstacleValue], centerWaypoints[centerPositionValue].transform.position, centerWaypoints[centerPositionValue].transform.rotation) as GameObject;
+        Instantiate(obstacles[obstacleValue], centerWaypoints[centerPositionValue].transform.position, centerWaypoints[centerPositionValue].transform.rotation);
 
     }
 	/// <summary>

@@ -183,18 +183,16 @@ public class PauseState : MenuState {
 
     IEnumerator StartShipAudio()
     {
-        AudioSource shipAudio =  MainPlayer.instance.transform.transform.GetComponent<AudioSource>();
+        AudioSource shipAudio =  MainPlayer.instance.transform.GetComponent<AudioSource>();
         shipAudio.Play();
-        float i = 0.5f;
-		float j = 0;
+        float pitch = 0.5f;
         // Pitch goes from 0.5 to 1 in 0.025 steps every 0.1 s, about 20 steps or 2 seconds; float
         // drift can skip the last step, which is why pitch is set to 1 afterwards.
-        while (i<=1)
+        while (pitch<=1)
         {
-            shipAudio.pitch = i;
+            shipAudio.pitch = pitch;
             yield return new WaitForSeconds(0.1f);
-            i += 0.025f;
-			j += 0.025f;
+            pitch += 0.025f;
         }
         shipAudio.pitch=1;
 

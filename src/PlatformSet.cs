@@ -93,60 +93,56 @@ public class PlatformSet : MonoBehaviour
 	public void EnableObstacles ()
 	{
 		int len = sets [nextSetCounter].GetComponent<TestState> ().obstacles.Length;
-		int out_choice = 0;
+		int choice = 0;
 		if (len > 0) {		
-			GameObject[] obj = sets [nextSetCounter].GetComponent<TestState> ().obstacles;		
-			out_choice = Random.Range (0, obj.Length);
+			GameObject[] obstacles = sets [nextSetCounter].GetComponent<TestState> ().obstacles;		
+			choice = Random.Range (0, obstacles.Length);
 
-			for (int j=0; j<obj.Length; j++) {
-				if (j == out_choice) {
-					obj [j].SetActive (true);
-					for (int numTok=0; numTok<obj[j].transform.childCount; numTok++){
-						obj[j].transform.GetChild(numTok).gameObject.SetActive(true);
+			for (int j=0; j<obstacles.Length; j++) {
+				if (j == choice) {
+					obstacles [j].SetActive (true);
+					for (int child=0; child<obstacles[j].transform.childCount; child++){
+						obstacles[j].transform.GetChild(child).gameObject.SetActive(true);
 					}
 				} else {
-					obj [j].SetActive (false);
+					obstacles [j].SetActive (false);
 				}
 			}
 		}
 
 		int numcoins = 0;
 
-		// With no obstacles out_choice stays 0, so coinPos1 is still filled.
-		switch (out_choice) {
+		// With no obstacles choice stays 0, so coinPos1 is still filled.
+		switch (choice) {
 		case 0:
 			numcoins = sets [nextSetCounter].GetComponent<TestState> ().coinPos1.Length; 
 
-			GameObject[] coinPos1 = new GameObject[numcoins];
-			coinPos1 = sets [nextSetCounter].GetComponent<TestState> ().coinPos1;
+			GameObject[] coinPos1 = sets [nextSetCounter].GetComponent<TestState> ().coinPos1;
 			if (numcoins > 0) {
 				for (int p=0; p<numcoins; p++) {
 					// Coins are parented to their marker and zeroed locally so they move with the
 					// track set.
-					GameObject coins2 = Instantiate (coin, coinPos1 [p].transform.position, Quaternion.identity) as GameObject;
-					coins2.transform.parent = coinPos1 [p].transform;
-					coins2.transform.localPosition = resetPos;
-					coins2.transform.localRotation = resetRot;
+					GameObject newCoin = Instantiate (coin, coinPos1 [p].transform.position, Quaternion.identity) as GameObject;
+					newCoin.transform.parent = coinPos1 [p].transform;
+					newCoin.transform.localPosition = resetPos;
+					newCoin.transform.localRotation = resetRot;
 				}
 			}
 			break;
 		case 1:
 			numcoins = sets [nextSetCounter].GetComponent<TestState> ().coinPos2.Length; 
 
-			GameObject[] coinPos2 = new GameObject[numcoins];
-			coinPos2 = sets [nextSetCounter].GetComponent<TestState> ().coinPos2;
+			GameObject[] coinPos2 = sets [nextSetCounter].GetComponent<TestState> ().coinPos2;
 			if (numcoins > 0) {
 				for (int p=0; p<numcoins; p++) {
-					GameObject coins2 = Instantiate (coin, coinPos2 [p].transform.position, Quaternion.identity) as GameObject;
-					coins2.transform.parent = coinPos2 [p].transform;
-					coins2.transform.localPosition = resetPos;
-					coins2.transform.localRotation = resetRot;
+					GameObject newCoin = Instantiate (coin, coinPos2 [p].transform.position, Quaternion.identity) as GameObject;
+					newCoin.transform.parent = coinPos2 [p].transform;
+					newCoin.transform.localPosition = resetPos;
+					newCoin.transform.localRotation = resetRot;
 				}
 			}
 			break;
 		}
-		numcoins = 0;
-
 	}
 
 	/// <summary>
@@ -236,9 +232,9 @@ public class PlatformSet : MonoBehaviour
 		Global.playerProfile.trackSet = sets [nextSetCounter].name;
 		// Keeps the list to two: when a third set is added, the oldest is disabled and dropped.
 		if (setList.Count >= 3) {
-			int tempSetObject = (int)setList [0];
-			sets [tempSetObject].GetComponent<TestState> ().DisableObjects ();
-			sets [tempSetObject].SetActive (false);
+			int setIndex = (int)setList [0];
+			sets [setIndex].GetComponent<TestState> ().DisableObjects ();
+			sets [setIndex].SetActive (false);
 			setList.RemoveAt (0);
 		}
 		sets[nextSetCounter].GetComponent<TestState>().EnableObstacles();
@@ -316,9 +312,9 @@ public class PlatformSet : MonoBehaviour
 		ChangeTrackSet ();
 		int totalSets = setList.Count;
 		for (int i=0; i<totalSets; i++) {
-			int tempSetObject = (int)setList [i];
-			sets [tempSetObject].GetComponent<TestState> ().DisableObjects ();
-			sets [tempSetObject].SetActive (false);
+			int setIndex = (int)setList [i];
+			sets [setIndex].GetComponent<TestState> ().DisableObjects ();
+			sets [setIndex].SetActive (false);
 		}
 		setList.Clear ();
 		setList.Add (0);
