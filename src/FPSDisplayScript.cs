@@ -6,26 +6,26 @@ using UnityEngine;
 public class FPSDisplayScript : MonoBehaviour
 {
 
-	float timeA;
+	float secondStart;
 	public int fps;
 	public int lastFPS;
 	public GUIStyle textStyle;
 	// Use this for initialization
 	void Start ()
 	{
-		timeA = Time.timeSinceLevelLoad;
+		secondStart = Time.timeSinceLevelLoad;
 		textStyle.normal.textColor = Color.white;
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
-		if (Time.timeSinceLevelLoad - timeA <= 1) {
+		if (Time.timeSinceLevelLoad - secondStart <= 1) {
 			fps++;
 		} else {
 			// Adds one for the frame that closes the second, which was not counted.
 			lastFPS = fps+1;
-			timeA = Time.timeSinceLevelLoad;
+			secondStart = Time.timeSinceLevelLoad;
 			fps = 0;
 		}
 	}

@@ -429,17 +429,17 @@ public class FlurryClass
 	/// </summary>
 	public static void sendGenericEvent(string type, string product_1, string product_2, string product_3, string product_4, string product_5, string currency_delta, string currency_balance)
 	{
-		Dictionary<string, string> articleParams = new Dictionary<string, string>();
+		Dictionary<string, string> parameters = new Dictionary<string, string>();
 	
 		// Dictionary.Add throws on a duplicate key; the seven keys here are distinct.
-		articleParams.Add("product_detail_1",product_1 );
-		articleParams.Add("product_detail_2",product_2 );
-		articleParams.Add("product_detail_3",product_3);
-		articleParams.Add("product_detail_4",product_4 );
-		articleParams.Add("product_detail_5",product_5);
-		articleParams.Add("currency_delta",currency_delta );
-		articleParams.Add("currency_balance",currency_balance);	
-		SendEvent(type, articleParams);
+		parameters.Add("product_detail_1",product_1 );
+		parameters.Add("product_detail_2",product_2 );
+		parameters.Add("product_detail_3",product_3);
+		parameters.Add("product_detail_4",product_4 );
+		parameters.Add("product_detail_5",product_5);
+		parameters.Add("currency_delta",currency_delta );
+		parameters.Add("currency_balance",currency_balance);	
+		SendEvent(type, parameters);
 	}
 
 	public static void SendFlurryEvents()

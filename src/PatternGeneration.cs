@@ -100,27 +100,27 @@ public class PatternGeneration : MonoBehaviour
 		for(int i=0;i<5;i++)
 		{
 			arrayPos=Random.Range(0,20);
-			int no=Random.Range(0,3);
-			int no1=-1;
+			int lane=Random.Range(0,3);
+			int level=-1;
 			GameObject coinObj;
-			bool flag=false;
-			switch(no)
+			bool isSlotFound=false;
+			switch(lane)
 			{
 				case 0:
 				// Loops until an empty slot turns up, with no attempt limit; if all 20 slots of
 				// the lane are taken this never returns and freezes the frame.
-				while(!flag)
+				while(!isSlotFound)
 				{
 					arrayPos=Random.Range(0,20);
 					if(gridData[activeTrack].downPattern.left[arrayPos].name.Equals("empty"))
 					{
-						flag=true;
+						isSlotFound=true;
 					}
 				}
-				// no1 is fixed at 0, so only the down-level branch runs and the up-level case
+				// level is fixed at 0, so only the down-level branch runs and the up-level case
 				// below is never reached.
-				no1=0;
-				switch(no1)
+				level=0;
+				switch(level)
 				{
 					case 0:
 						gridData[activeTrack].downPattern.left[arrayPos].name="coin";
@@ -145,16 +145,16 @@ public class PatternGeneration : MonoBehaviour
 				}
 				break;
 				case 1:
-				while(!flag)
+				while(!isSlotFound)
 				{
 					arrayPos=Random.Range(0,20);
 					if(gridData[activeTrack].downPattern.center[arrayPos].name.Equals("empty"))
 					{
-						flag=true;
+						isSlotFound=true;
 					}
 				}
-				no1=0;
-				switch(no1)
+				level=0;
+				switch(level)
 				{
 					case 0:
 						gridData[activeTrack].downPattern.center[arrayPos].name="coin";
@@ -177,16 +177,16 @@ public class PatternGeneration : MonoBehaviour
 				}
 				break;
 				case 2:
-				while(!flag)
+				while(!isSlotFound)
 				{
 					arrayPos=Random.Range(0,20);
 					if(gridData[activeTrack].downPattern.right[arrayPos].name.Equals("empty"))
 					{
-						flag=true;
+						isSlotFound=true;
 					}
 				}
-				no1=0;
-				switch(no1)
+				level=0;
+				switch(level)
 				{
 					case 0:
 						gridData[activeTrack].downPattern.right[arrayPos].name="coin";
@@ -264,19 +264,19 @@ public class PatternGeneration : MonoBehaviour
 		for(int i=0;i<3;i++)
 		{
 			arrayPos=Random.Range(0,20);
-			int no=Random.Range(0,3);
-			int no1=-1;
+			int lane=Random.Range(0,3);
+			int level=-1;
 			GameObject obstacleObj;
-			bool flag=false;
-			switch(no)
+			bool isSlotFound=false;
+			switch(lane)
 			{
 				case 0:
-				while(!flag)
+				while(!isSlotFound)
 				{
 					arrayPos=Random.Range(0,20);
 					if(gridData[activeTrack].downPattern.left[arrayPos].name.Equals("empty"))
 					{
-						flag=true;
+						isSlotFound=true;
 					}
 				}
 						gridData[activeTrack].downPattern.left[arrayPos].name="blocker";
@@ -288,12 +288,12 @@ public class PatternGeneration : MonoBehaviour
 						obstacleObj.transform.localRotation=resetRot;
 				break;
 				case 1:
-				while(!flag)
+				while(!isSlotFound)
 				{
 					arrayPos=Random.Range(0,20);
 					if(gridData[activeTrack].downPattern.center[arrayPos].name.Equals("empty"))
 					{
-						flag=true;
+						isSlotFound=true;
 					}
 				}
 						gridData[activeTrack].downPattern.center[arrayPos].name="blocker";
@@ -305,12 +305,12 @@ public class PatternGeneration : MonoBehaviour
 						obstacleObj.transform.localRotation=resetRot;
 				break;
 				case 2:
-				while(!flag)
+				while(!isSlotFound)
 				{
 					arrayPos=Random.Range(0,20);
 					if(gridData[activeTrack].downPattern.right[arrayPos].name.Equals("empty"))
 					{
-						flag=true;
+						isSlotFound=true;
 					}
 				}
 						gridData[activeTrack].downPattern.right[arrayPos].name="blocker";
@@ -332,7 +332,7 @@ public class PatternGeneration : MonoBehaviour
 	{
 		// powerUps must hold at least one prefab; with an empty array this returns 0 and the
 		// Instantiate below reads out of range.
-		int no=UnityEngine.Random.Range(0,powerUps.Length);
+		int powerUp=UnityEngine.Random.Range(0,powerUps.Length);
 		int activeTrack=0;
 		if(track.name.Equals("Straight"))
 		{
@@ -378,31 +378,31 @@ public class PatternGeneration : MonoBehaviour
 		for(int i=0;i<1;i++)
 		{
 			arrayPos=Random.Range(0,20);
-			int no1=Random.Range(0,3);
-			int no2=-1;
+			int lane=Random.Range(0,3);
+			int level=-1;
 			GameObject powerUpObj;
-			bool flag=false;
-			switch(no1)
+			bool isSlotFound=false;
+			switch(lane)
 			{
 				case 0:
-				while(!flag)
+				while(!isSlotFound)
 				{
 					arrayPos=Random.Range(0,20);
 					if(gridData[activeTrack].downPattern.left[arrayPos].name.Equals("empty"))
 					{
-						flag=true;
+						isSlotFound=true;
 					}
 				}
-				no2=0;
-				switch(no2)
+				level=0;
+				switch(level)
 				{
 					case 0:
-						// Recorded as "shield" whichever prefab index no picked, so the grid name
+						// Recorded as "shield" whichever prefab index powerUp picked, so the grid name
 						// does not identify the power-up kind.
 						gridData[activeTrack].downPattern.left[arrayPos].name="shield";
 						gridData[activeTrack].downPattern.left[arrayPos].position=tracks[activeTrack].downPattern.left[arrayPos].position;
 						gridData[activeTrack].downPattern.left[arrayPos].level=GridData.LevelType.down;
-						powerUpObj=Instantiate(powerUps[no],tracks[activeTrack].downPattern.left[arrayPos].position,Quaternion.identity) as GameObject;
+						powerUpObj=Instantiate(powerUps[powerUp],tracks[activeTrack].downPattern.left[arrayPos].position,Quaternion.identity) as GameObject;
 						powerUpObj.transform.parent=tracks[activeTrack].downPattern.left[arrayPos];
 						powerUpObj.transform.localPosition=resetPos;
 						powerUpObj.transform.localRotation=resetRot;
@@ -411,7 +411,7 @@ public class PatternGeneration : MonoBehaviour
 						gridData[activeTrack].upPattern.left[arrayPos].name="shield";
 						gridData[activeTrack].upPattern.left[arrayPos].position=tracks[activeTrack].upPattern.left[arrayPos].position;
 						gridData[activeTrack].upPattern.left[arrayPos].level=GridData.LevelType.up;
-						powerUpObj=Instantiate(powerUps[no],tracks[activeTrack].upPattern.left[arrayPos].position,Quaternion.identity) as GameObject;
+						powerUpObj=Instantiate(powerUps[powerUp],tracks[activeTrack].upPattern.left[arrayPos].position,Quaternion.identity) as GameObject;
 						powerUpObj.transform.parent=tracks[activeTrack].upPattern.left[arrayPos];
 						powerUpObj.transform.localPosition=resetPos;
 						powerUpObj.transform.localRotation=resetRot;
@@ -419,22 +419,22 @@ public class PatternGeneration : MonoBehaviour
 				}
 				break;
 				case 1:
-				while(!flag)
+				while(!isSlotFound)
 				{
 					arrayPos=Random.Range(0,20);
 					if(gridData[activeTrack].downPattern.center[arrayPos].name.Equals("empty"))
 					{
-						flag=true;
+						isSlotFound=true;
 					}
 				}
-				no2=0;
-				switch(no2)
+				level=0;
+				switch(level)
 				{
 					case 0:
 						gridData[activeTrack].downPattern.center[arrayPos].name="shield";
 						gridData[activeTrack].downPattern.center[arrayPos].position=tracks[activeTrack].downPattern.center[arrayPos].position;
 						gridData[activeTrack].downPattern.center[arrayPos].level=GridData.LevelType.down;
-						powerUpObj=Instantiate(powerUps[no],tracks[activeTrack].downPattern.center[arrayPos].position,Quaternion.identity) as GameObject;
+						powerUpObj=Instantiate(powerUps[powerUp],tracks[activeTrack].downPattern.center[arrayPos].position,Quaternion.identity) as GameObject;
 						powerUpObj.transform.parent=tracks[activeTrack].downPattern.center[arrayPos];
 						powerUpObj.transform.localPosition=resetPos;
 						powerUpObj.transform.localRotation=resetRot;
@@ -443,7 +443,7 @@ public class PatternGeneration : MonoBehaviour
 						gridData[activeTrack].upPattern.center[arrayPos].name="shield";
 						gridData[activeTrack].upPattern.center[arrayPos].position=tracks[activeTrack].upPattern.center[arrayPos].position;
 						gridData[activeTrack].upPattern.center[arrayPos].level=GridData.LevelType.up;
-						powerUpObj=Instantiate(powerUps[no],tracks[activeTrack].upPattern.center[arrayPos].position,Quaternion.identity) as GameObject;
+						powerUpObj=Instantiate(powerUps[powerUp],tracks[activeTrack].upPattern.center[arrayPos].position,Quaternion.identity) as GameObject;
 						powerUpObj.transform.parent=tracks[activeTrack].upPattern.center[arrayPos];
 						powerUpObj.transform.localPosition=resetPos;
 						powerUpObj.transform.localRotation=resetRot;
@@ -451,22 +451,22 @@ public class PatternGeneration : MonoBehaviour
 				}
 				break;
 				case 2:
-				while(!flag)
+				while(!isSlotFound)
 				{
 					arrayPos=Random.Range(0,20);
 					if(gridData[activeTrack].downPattern.right[arrayPos].name.Equals("empty"))
 					{
-						flag=true;
+						isSlotFound=true;
 					}
 				}
-				no2=0;
-				switch(no2)
+				level=0;
+				switch(level)
 				{
 					case 0:
 						gridData[activeTrack].downPattern.right[arrayPos].name="shield";
 						gridData[activeTrack].downPattern.right[arrayPos].position=tracks[activeTrack].downPattern.right[arrayPos].position;
 						gridData[activeTrack].downPattern.right[arrayPos].level=GridData.LevelType.down;
-						powerUpObj=Instantiate(powerUps[no],tracks[activeTrack].downPattern.right[arrayPos].position,Quaternion.identity) as GameObject;
+						powerUpObj=Instantiate(powerUps[powerUp],tracks[activeTrack].downPattern.right[arrayPos].position,Quaternion.identity) as GameObject;
 						powerUpObj.transform.parent=tracks[activeTrack].downPattern.right[arrayPos];
 						powerUpObj.transform.localPosition=resetPos;
 						powerUpObj.transform.localRotation=resetRot;
@@ -475,7 +475,7 @@ public class PatternGeneration : MonoBehaviour
 						gridData[activeTrack].upPattern.right[arrayPos].name="shield";
 						gridData[activeTrack].upPattern.right[arrayPos].position=tracks[activeTrack].upPattern.right[arrayPos].position;
 						gridData[activeTrack].upPattern.right[arrayPos].level=GridData.LevelType.up;
-						powerUpObj=Instantiate(powerUps[no],tracks[activeTrack].upPattern.right[arrayPos].position,Quaternion.identity) as GameObject;
+						powerUpObj=Instantiate(powerUps[powerUp],tracks[activeTrack].upPattern.right[arrayPos].position,Quaternion.identity) as GameObject;
 						powerUpObj.transform.parent=tracks[activeTrack].upPattern.right[arrayPos];
 						powerUpObj.transform.localPosition=resetPos;
 						powerUpObj.transform.localRotation=resetRot;

@@ -10,12 +10,12 @@ public class PlatformGenerator : MonoBehaviour
 
 	public static PlatformGenerator instance;
 	public GameObject[] platforms;
-	private int platFormCounter;
+	private int platformCounter;
 	private GameObject generatorPoint;
-	private GameObject locObj;
+	private GameObject platform;
 	public ArrayList platformArray = new ArrayList();
 	private int currentPlatformIndex;
-	int range;
+	int nextPlatformIndex;
 	public CreateCoins[] createCoins;
 	void Awake()
 	{
@@ -26,20 +26,20 @@ public class PlatformGenerator : MonoBehaviour
 		}
 		// The first three platforms are marked used at startup; platform 0 is only ever used here,
 		// because random picks start at index 1.
-		locObj = platforms[0];
-		platformArray.Add(locObj);
+		platform = platforms[0];
+		platformArray.Add(platform);
 		MainPlayer.instance.prevPlatform = null;
-		MainPlayer.instance.currentPlatform = locObj;
-		locObj.GetComponent<WaypointManager>().isUsed = true;
-		platFormCounter++;
-		locObj = platforms[1];
-		locObj.GetComponent<WaypointManager>().isUsed = true;
-		platFormCounter++;
-		platformArray.Add(locObj);
-		locObj = platforms[2];
-		platFormCounter++;
-		platformArray.Add(locObj);
-		locObj.GetComponent<WaypointManager>().isUsed = true;
+		MainPlayer.instance.currentPlatform = platform;
+		platform.GetComponent<WaypointManager>().isUsed = true;
+		platformCounter++;
+		platform = platforms[1];
+		platform.GetComponent<WaypointManager>().isUsed = true;
+		platformCounter++;
+		platformArray.Add(platform);
+		platform = platforms[2];
+		platformCounter++;
+		platformArray.Add(platform);
+		platform.GetComponent<WaypointManager>().isUsed = true;
 		MainPlayer.instance.SetFirstTimeTarget();
 	}
 
@@ -47,12 +47,12 @@ public class PlatformGenerator : MonoBehaviour
 	{
 		// When the window holds more than 4 platforms the oldest is released, marked unused and
 		// its grid slots cleared so it can be picked again.
-		if (platFormCounter > 4)
+		if (platformCounter > 4)
 		{
 			GameObject platformToDestroy = platformArray[0] as GameObject;
 			platformArray.RemoveAt(0);
 			platformToDestroy.GetComponent<WaypointManager>().isUsed = false;
-			platFormCounter--;
+			platformCounter--;
 			// Keeps currentPlatformIndex pointing at the same platform after the list shifts left
 			// by one.
 			currentPlatformIndex--;
@@ -62,26 +62,26 @@ public class PlatformGenerator : MonoBehaviour
 
     public void GeneratePlatform()
     {
-		GameObject locObj =(GameObject)platformArray[platFormCounter-1];
-		Transform dir=locObj.transform.FindChild("PlatformDirection");
+		GameObject platform =(GameObject)platformArray[platformCounter-1];
+		Transform dir=platform.transform.FindChild("PlatformDirection");
 		generatorPoint = dir.gameObject;
         
-			range = Random.Range(1, platforms.Length);
+			nextPlatformIndex = Random.Range(1, platforms.Length);
 
             // Needs at least one unused platform at index 1 or above; if all are in use this loop
             // never exits.
-            while (platforms[range].GetComponent<WaypointManager>().isUsed)
+            while (platforms[nextPlatformIndex].GetComponent<WaypointManager>().isUsed)
             {
-                range = Random.Range(1, platforms.Length);
+                nextPlatformIndex = Random.Range(1, platforms.Length);
             }
-			locObj = platforms[range];
-			locObj.GetComponent<WaypointManager>().isUsed=true;
+			platform = platforms[nextPlatformIndex];
+			platform.GetComponent<WaypointManager>().isUsed=true;
 			// Each new platform is attached to the "PlatformDirection" child of the last one,
 			// which chains the track end to end.
-			locObj.transform.position = generatorPoint.transform.position;
-			locObj.transform.rotation = generatorPoint.transform.rotation;
-			platformArray.Add(locObj);
-			platFormCounter++;
+			platform.transform.position = generatorPoint.transform.position;
+			platform.transform.rotation = generatorPoint.transform.rotation;
+			platformArray.Add(platform);
+			platformCounter++;
 	}
 
 	public void ChangeCurrentPlatform()

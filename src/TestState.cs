@@ -61,11 +61,11 @@ public class TestState : MenuState
     /// </summary>
     public void EnableObstacles()
     {
-        int no = obstacles.Length;
+        int obstacleCount = obstacles.Length;
         int randomObstacle = 0;
-        if (no > 0)
+        if (obstacleCount > 0)
         {
-            randomObstacle = Random.Range(0, no);
+            randomObstacle = Random.Range(0, obstacleCount);
             if (randomObstacle == 0)
             {
                 obstacles[0].SetActive(true);
