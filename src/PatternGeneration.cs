@@ -265,7 +265,6 @@ public class PatternGeneration : MonoBehaviour
 		{
 			arrayPos=Random.Range(0,20);
 			int lane=Random.Range(0,3);
-			int level=-1;
 			GameObject obstacleObj;
 			bool isSlotFound=false;
 			switch(lane)
